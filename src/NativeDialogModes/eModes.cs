@@ -1,0 +1,9 @@
+/*
+ * Two dialog modes, a web view or a fast-app-switch share.
+ */
+using UnityEngine;
+
+namespace NativeDialogModes
+{
+    public enum eModes { WEBVIEW_DIALOG_MODE, FAST_APP_SWITCH_SHARE_DIALOG };
+}

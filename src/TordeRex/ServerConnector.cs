@@ -1,0 +1,9 @@
+namespace TordeRex
+{
+	public class ServerConnector : ServerBase
+	{
+		public ServerConnector()
+		{
+		}
+	}
+}
