@@ -88,7 +88,7 @@ public class NumberDisplay : MonoBehaviour
                 _length = 5;
                 tempObj = new GameObject[_length];
                 // Copies five tokens. Phone starts at _sourceIndex, other devices one token later.
-                Array.Copy(ScreenHandler.instance.GetTokens(), _sourceIndex + ((ScreenHandler.instance._deviceType == FenlaDex.DeviceTypes.Phone) ? 0 : 1), tempObj, _destinationIndex, _length);
+                Array.Copy(ScreenHandler.instance.GetTokens(), _sourceIndex + ((ScreenHandler.instance._deviceType == DeviceType.Phone) ? 0 : 1), tempObj, _destinationIndex, _length);
                 tweenTokens = TweenQuickShot;
                 break;
             default:
@@ -120,7 +120,7 @@ public class NumberDisplay : MonoBehaviour
 
         if (theme == FenlaDex.BingoThemes.QuickShot_Bingo)
         {
-            if (ScreenHandler.instance._deviceType == FenlaDex.DeviceTypes.Phone)
+            if (ScreenHandler.instance._deviceType == DeviceType.Phone)
             {
                 // On other devices the first ball instead takes the position of token 0.
                 objTweener.TweenObj[0].transform.localScale = objTweener.TweenObj[1].transform.localScale;

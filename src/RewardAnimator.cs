@@ -193,7 +193,7 @@ public class RewardAnimator : MonoBehaviour {
                 ResetObjs.Add(go, "RewardCollection");
                 go.SetActive(true);
                 Vector3 pos = go.transform.parent.InverseTransformPoint(ObjManager.GameRewardBottomBars[a].transform.Find("Sprite").transform.position);
-                tweenPos = go.SetTween(TweenType.TweenPosition, PlayStyle.Once, bottomBarMoveTime, 0, pos, go.transform.localPosition, 100, 100, 1, 0, AnimCurves.GetCurve(Curve.MergeRewardCurve));
+                tweenPos = (TweenPosition)go.SetTween(TweenType.TweenPosition, PlayStyle.Once, bottomBarMoveTime, 0, pos, go.transform.localPosition, 100, 100, 1, 0, AnimCurves.GetCurve(Curve.MergeRewardCurve));
                 ObjAnimator.instance.commonAnim.DisableAlpha(go, bottomBarMoveTime, 0.01f, AnimCurves.GetCurve(Curve.rewardFadeOutCurve), false);
             }           
         }
@@ -360,7 +360,7 @@ public class RewardAnimator : MonoBehaviour {
         int id = PuzzleManager.instance.JigsawRewardID;
         Vector3 targetPos = ObjManager.GameRewardMenuRefs.jigsawRewardPieces[id].transform.localPosition;
         Vector3 trgt = objRefs.gameRewardMenuRefs.jigsawReward.transform.InverseTransformPoint(objRefs.gameRewardMenuRefs.texList[id].gameObject.transform.position);
-        tweenPos = objRefs.gameRewardMenuRefs.jigsawRewardPieces[id].gameObject.SetTween(TweenType.TweenPosition, PlayStyle.Once, rewardMoveTime, 0,
+        tweenPos = (TweenPosition)objRefs.gameRewardMenuRefs.jigsawRewardPieces[id].gameObject.SetTween(TweenType.TweenPosition, PlayStyle.Once, rewardMoveTime, 0,
             targetPos, trgt, 100, 100, 1, 0, AnimCurves.GetCurve(Curve.puzzleMoveCurve));
         objRefs.gameRewardMenuRefs.jigsawRewardPieces[id].gameObject.SetTween(TweenType.TweenRotation, PlayStyle.Once, rewardMoveTime, 0,
                 Vector3.zero, Vector3.forward * 360, 100, 100, 1, 0);
@@ -642,7 +642,7 @@ public class RewardAnimator : MonoBehaviour {
                 ResetObjs.Add(go, "RewardCollection");
                 go.SetActive(true);
                 Vector3 pos = go.transform.parent.InverseTransformPoint(levelUpRewards[a].transform.position);
-                tweenPos = go.SetTween(TweenType.TweenPosition, PlayStyle.Once, bottomBarMoveTime, 0, pos, go.transform.localPosition, 100, 100, 1, 0, 
+                tweenPos = (TweenPosition)go.SetTween(TweenType.TweenPosition, PlayStyle.Once, bottomBarMoveTime, 0, pos, go.transform.localPosition, 100, 100, 1, 0, 
                         AnimCurves.GetCurve(Curve.MergeRewardCurve));
                 EventDelegate.Add(tweenPos.onFinished, MergeLevelUpRewards);
                 go.transform.localPosition = pos;

@@ -13,7 +13,9 @@ public enum RewardType
 	PowerUp,
 	Key,
 	Ticket,
-	Scratcher
+	Scratcher,
+	FreeSpin,
+	RetryTournament
 }
 
 public class ScratchCardController : MonoBehaviour 
@@ -148,7 +150,7 @@ public class ScratchCardController : MonoBehaviour
 
 		int _cardCount = ScratchCardContainer.transform.childCount;
 
-		FenlaDex.MyDebug.Log("###################   Cards Count " + _cardCount);
+		MyDebug.Log("###################   Cards Count " + _cardCount);
 		for (int i = 0; i < _cardCount; i++)
 		{
 			GameObject _card = ScratchCardContainer.transform.GetChild(i).gameObject;

@@ -5,8 +5,6 @@ using System.Text.RegularExpressions;
 using FenlaDex;
 
 using TordeRex;
-using TordeRex.c7;
-using TordeRex.Response;
 
 	public class ShopManager : MonoBehaviour
 	{

@@ -535,7 +535,7 @@ namespace TordeRex {
 
 		public DynamicInAppParser(FenlaDex.InappType type, string jsonstring){
 
-			if (type == FenlaDex.InappType.NORMAL) {
+			if (type == FenlaDex.InappType.normal) {
 				normaldatas = new List<NormalInAppData> ();
 				MethodDynamicInAppParser (jsonstring);
 			} else {

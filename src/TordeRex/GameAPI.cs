@@ -11,6 +11,7 @@ using System.Threading;
 using SimpleJson;
 using pomeloUnityClient;
 using WelteNix;
+using FenlaDex;
 
 namespace TordeRex
 {

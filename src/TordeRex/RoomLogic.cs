@@ -14,15 +14,15 @@ namespace TordeRex
 		public List<POWERPLAYTYPES> getPowerPlayProbabilityOperation()
 		{
 			MyDebug.Log ("Tournamert curent room name :: " + Defined.TournamentRoom);
-			if (Defined.CurrentNormalRoom != NORMALROOM.None)
+			if (Defined.CurrentNormalRoom != NORMALROOM.none)
 			{
 				return getPowerPlaybyNormalRoomMode ();
 			}
-			else if(Defined.CurrentSpecialRoom != SPECIALROOM.None)
+			else if(Defined.CurrentSpecialRoom != SPECIALROOM.none)
 			{
 				return getPowerPlaybySpecialRoomMode (Defined.CurrentSpecialRoom);
 			}
-			else if(Defined.TournamentRoom != NORMALROOM.None)
+			else if(Defined.TournamentRoom != TOURNAMENTROOM.none)
 			{
 				return getPowerPlaybyNormalRoomMode ();
 			}
