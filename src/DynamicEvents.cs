@@ -160,8 +160,9 @@ public class DynamicEvents : MonoBehaviour
 
             Defined.ReceivedGiftList._facebook_friends[index].ServerAction(REQUESTACTION.ACCEPT, id, GIFTTYPE.none, 0, 0);
 
-            if (Defined.bingoServerProfile.acceptedtablist[index] != null)
-                Defined.bingoServerProfile.acceptedtablist[index].isDeleted = true;
+            BingoServerProfile.AcceptedListType accepted = Defined.bingoServerProfile.acceptedtablist.Find(t => t.id.ToString() == id);
+            if (accepted != null)
+                accepted.isDeleted = true;
         }
         else
         {

@@ -556,13 +556,13 @@ public class ScreenHandler : MonoBehaviour
         {
             if (GetTheme() == BingoThemes.TreasureHunt_Bingo)
             {
-                _treasureHunts = new TreasureHunt[(int)_cards + 1];
+                _treasureHunts = new TreasureHunt[(int)_cards];
                 for (int i = 0; i < _treasureHunts.Length; i++)
                 {
                     _treasureHunts[i] = new TreasureHunt();
                     _treasureHunts[i].Initialize(GameLogicObject);
                     treasureAnim[i].SetActive(true);
-                    treasureAnim[i].transform.position = GameLogicObject.theme.quad_bingo[quadIndex].bingocells.getCellbyIndex(_treasureHunts[i]._source_index).cell_position;
+                    treasureAnim[i].transform.position = GameLogicObject.theme.quad_bingo[i].bingocells.getCellbyIndex(_treasureHunts[i]._source_index).cell_position;
                 }
             }
 

@@ -279,13 +279,13 @@ namespace TordeRex {
                 case TOURNAMENTROOM.Weekly:
                     rules_json_object = _tournament_json_object.GetField("Weekly").GetField("Rules");
                     rewards_json_object = _tournament_json_object.GetField("Weekly").GetField("Rewards");
-					prize_object = _tournament_json_object.GetField("Daily").GetField("Prizes");
+					prize_object = _tournament_json_object.GetField("Weekly").GetField("Prizes");
                     FenlaDex.Defined.parserType = PARSERTYPE.NONE;
                     break;
                 case TOURNAMENTROOM.Monthly:
                     rules_json_object = _tournament_json_object.GetField("Monthly").GetField("Rules");
                     rewards_json_object = _tournament_json_object.GetField("Monthly").GetField("Rewards");
-					prize_object = _tournament_json_object.GetField("Daily").GetField("Prizes");
+					prize_object = _tournament_json_object.GetField("Monthly").GetField("Prizes");
                     FenlaDex.Defined.parserType = PARSERTYPE.NONE;
                     break;
             }

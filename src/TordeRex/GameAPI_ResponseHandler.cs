@@ -362,7 +362,7 @@ namespace TordeRex
 
 			if(Defined.roomname != "Speed_Bingo")
 			{
-				if(!IsSit && Defined.CurrentGameStatus == "PROGRESS" && Defined.NewUpdatedBallCount < 5)
+				if(!IsSit && Defined.CurrentGameStatus == "PROGRESS" && Defined.NewUpdatedBallCount <= 5)
 				{
 					OnTicketPurchaseAction(AfterSitObject.GetField ("body"));
 				}
@@ -373,7 +373,7 @@ namespace TordeRex
 			}
 			else
 			{
-				if(!IsSit && Defined.CurrentGameStatus == "PROGRESS" && Defined.NewUpdatedBallCount < 3)
+				if(!IsSit && Defined.CurrentGameStatus == "PROGRESS" && Defined.NewUpdatedBallCount <= 3)
 				{
 					OnTicketPurchaseAction(AfterSitObject.GetField ("body"));
 				}

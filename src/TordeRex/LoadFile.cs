@@ -387,8 +387,8 @@ namespace TordeRex
             _form.AddField("user[mystery_chests_opened]", PlayerSession.getTotalMysteryChestOpened().ToString());
             _form.AddField("user[free_daubs_collected]", PlayerSession.getFreeCellCount().ToString());
             _form.AddField("user[keys_collected_in_game]", PlayerSession.getTotalMysteryKeyOpened().ToString());
-            _form.AddField("user[bingo_by_vertical_pattern]", PlayerSession.getHorizontalMatch().ToString());
-            _form.AddField("user[bingo_by_horizontal_pattern]", PlayerSession.getVerticalMatch().ToString());
+            _form.AddField("user[bingo_by_vertical_pattern]", PlayerSession.getVerticalMatch().ToString());
+            _form.AddField("user[bingo_by_horizontal_pattern]", PlayerSession.getHorizontalMatch().ToString());
             _form.AddField("user[bingo_by_diagonal_pattern]", PlayerSession.getDiagonalMatch().ToString());
             _form.AddField("user[bingo_by_corner_pattern]", PlayerSession.getCornerMatch().ToString());
             _form.AddField("user[coins_collected_in_game]", PlayerSession.getCoins().ToString());

@@ -275,7 +275,7 @@ namespace TordeRex
 			// This error angle for angle error
 			MyDebug.Log ("Euler Angle : " + angle);
 			int PrivaterewardValue= 0;
-			if ((angle >= 360 - errorAngle && angle < 45-errorAngle) || (angle >= 0 && angle < 45-errorAngle)) {
+			if ((angle >= 360 - errorAngle || angle < 45-errorAngle) || (angle >= 0 && angle < 45-errorAngle)) {
 				MyDebug.Log ("You Win 5 Tickets");
 
 				WheelSpinReward = RewardType.Ticket;

@@ -51,7 +51,7 @@ namespace WelteNix
 
 					ProfileManager.TotalXp = (PlayerSession.getXPFraction ());
 
-					if (UpperXp <= LowerXp)  // for true lvl up 
+					if (UpperXp <= Xps)  // for true lvl up 
 					{
 						_theme_play._user_profile.level =  Level = Level + 1;
 
