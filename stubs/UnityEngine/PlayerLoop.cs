@@ -89,7 +89,8 @@ namespace UnityEngine
 			{
 				Time.Advance();
 				Action action;
-				while (posted.TryDequeue(out action)) Guard(action);
+				// what arrives while these run waits for the next frame, so each frame's scripts see it
+				for (int n = posted.Count; n > 0 && posted.TryDequeue(out action); n--) Guard(action);
 				while (toStart.Count > 0)
 				{
 					Behaviour b = toStart[0];
