@@ -89,7 +89,8 @@ namespace UnityEngine
 			{
 				Time.Advance();
 				Action action;
-				while (posted.TryDequeue(out action)) Guard(action);
+				// only what was handed in before this frame, as Unity runs its queued work: what the actions hand in runs next frame
+				for (int n = posted.Count; n > 0 && posted.TryDequeue(out action); n--) Guard(action);
 				while (toStart.Count > 0)
 				{
 					Behaviour b = toStart[0];
