@@ -244,12 +244,14 @@ public sealed partial class StandInServer
         return new JsonObject { ["error"] = "unknown " + what };
     }
 
+    // A row names the other player, the one it shows, as user_login_token (the game keeps one row per such token)
+    // and the player who reads it as send_to_token.
     JsonArray GiftRows(IEnumerable<Gift> gifts, Func<Gift, string> other) => Arr(gifts.Select(g =>
     {
         var o = UserBy(other(g));
         return (JsonNode)new JsonObject
         {
-            ["id"] = g.Id, ["user_login_token"] = g.From, ["send_to_token"] = g.To, ["gift_type"] = g.Type,
+            ["id"] = g.Id, ["user_login_token"] = other(g), ["send_to_token"] = other(g) == g.From ? g.To : g.From, ["gift_type"] = g.Type,
             ["is_asked"] = true, ["confirmed"] = g.Confirmed, ["full_name"] = o?.Name ?? "Guest",
             ["image_url"] = Str(o?.P["image_url"]) ?? "", ["gift_value"] = g.Value,
         };
