@@ -1,0 +1,66 @@
+using FenlaDex;
+using TordeRex;
+using UnityEngine;
+
+namespace Game.Tests
+{
+	public class MiniGameTests
+	{
+		/// <summary>J21: a free spin is used, and the sector the wheel stops on pays its prize.</summary>
+		[Fact]
+		public void WheelSpinUsesAFreeSpinAndPaysTheSectorItStopsOn()
+		{
+			using (Fresh fresh = new Fresh())
+			{
+				Play play = fresh.Play;
+				play.InLobby();
+				WheelSpin wheel = UnityEngine.Object.FindObjectOfType<WheelSpin>();
+				wheel.gameObject.SetActive(false);   // the mini-game panel opens
+				wheel.gameObject.SetActive(true);
+				Assert.Equal(MiniGameBtnLabels.SpinIt, Defined.Action);
+				Dictionary<int, (string key, int value)> sectors = new Dictionary<int, (string, int)>
+				{
+					[3] = ("BingoTickets", 5), [48] = ("Keys", 1), [92] = ("BingoPowerUps", 15), [136] = ("TotalCoins", 1500),
+					[182] = ("BingoTickets", 20), [226] = ("Keys", 3), [271] = ("BingoPowerUps", 5), [317] = ("TotalCoins", 100),
+				};
+				Dictionary<string, int> before = sectors.Values.Select(s => s.key).Distinct().ToDictionary(k => k, k => PlayerPrefs.GetInt(k));
+
+				play.Click("WheelSpin MiniGameButton");
+				Assert.Equal(2, PlayerPrefs.GetInt("FreeSpinCounts"));
+				Assert.Equal("2", ObjManager.FreeSpinCount);
+				Assert.True(play.Until(() => Defined.Action == MiniGameBtnLabels.SpinAgain, 10), "the wheel stops");
+				(string won, int value) = sectors[wheel.StopAngle];
+				Assert.Equal(value.ToString(), wheel.lbl_Reward.text);
+				foreach (string key in before.Keys)
+					Assert.Equal(before[key] + (key == won ? value : 0), PlayerPrefs.GetInt(key));
+			}
+		}
+
+		/// <summary>J22: scratching the card ends with the prize of its three equal symbols, from MiniGames
+		/// ScratchCard_Reward for the player's level, and one scratcher is used.</summary>
+		[Fact]
+		public void ScratchCardPaysTheLevelsPrizeAndUsesAScratcher()
+		{
+			using (Fresh fresh = new Fresh())
+			{
+				Play play = fresh.Play;
+				play.InLobby();
+				ScratchCardController card = ScratchCardController.instance;
+				card.gameObject.SetActive(false);   // the mini-game panel opens
+				card.gameObject.SetActive(true);
+				Assert.Equal(MiniGameBtnLabels.ScratchAll, Defined.Action);
+				int coins = PlayerPrefs.GetInt("TotalCoins");
+
+				play.Click("WheelSpin MiniGameButton");   // "Scratch All": stops at once, AutoScratcher.cs:41 walks the scene's empty tile list
+				Assert.Empty(AutoScratcher.instance.scratchedObjs);
+				card.Reward = RewardType.Coin;   // what the nine tiles' symbols decide (SetScratchCards rolls them on the scene's tiles)
+				card.GameOver();                 // what the ninth scratched tile calls
+				Assert.Equal(coins + 500, PlayerPrefs.GetInt("TotalCoins"));
+				Assert.Equal((coins + 500).ToString(), ObjectRefs.instance.mainMenuRefs.lbl_coins.text);
+				Assert.Equal("500", ObjectRefs.instance.miniGamesRefs.rewardsValue.text);
+				Assert.True(play.Until(() => PlayerPrefs.GetInt("FreeScratcherCounts") == 2, 3), "a scratcher used");
+				Assert.Equal(MiniGameBtnLabels.ScratchAgain, Defined.Action);
+			}
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using FenlaDex;
+using TordeRex;
+using UnityEngine;
+
+namespace Game.Tests
+{
+	public class ShopTests
+	{
+		/// <summary>J20: a shop row stops at once (ShopManager.cs:24 indexes the scene's empty list of shop buttons; the key
+		/// and power-up rows paid with coins, and their not-enough-coins notice, are lines of BuyItem below it). The coin
+		/// and ticket rows' next step, the Google purchase of the row's server IAP id, is answered unpaid: nothing is granted.</summary>
+		[Fact]
+		public void CoinAndTicketRowsGoToBillingWhichAnswersUnpaidAndNothingIsGranted()
+		{
+			using (Fresh fresh = new Fresh())
+			{
+				Play play = fresh.Play;
+				play.InLobby();
+				Assert.True(play.Until(() => GameConstants.Purchase_Id != null, 5), "the server's IAP list");
+				Exception stop = Record.Exception(() => ShopManager.instance.BuyItem());
+				Assert.Contains("ShopManager.BuyItem", stop.StackTrace);
+				foreach ((int row, int reward, RewardType type, string sku) in new[] { (0, 1000, RewardType.Coin, "coins_pack_one"), (5, 10, RewardType.Ticket, "tickets_pack_one") })
+				{
+					Assert.Contains(sku, Steps.Unpaid(play, () => InAppScript.instance.PurchaseButtonCheck(row, reward, type)));
+					Assert.Equal("100 10", ObjectRefs.instance.mainMenuRefs.lbl_coins.text + " " + ObjectRefs.instance.mainMenuRefs.lbl_tickets.text);
+					Assert.Equal(100, PlayerPrefs.GetInt("TotalCoins"));
+					Assert.Equal(10, PlayerPrefs.GetInt("BingoTickets"));
+					Assert.False(ObjManager.OtherRefs.tintPanel.activeSelf);
+				}
+			}
+		}
+	}
+}
