@@ -75,7 +75,7 @@ namespace Game.Tests
 				Assert.True(play.Until(() => ScreenHandler.instance._currentScreen == UIScreen.TournamentRounds, 5), "round list");
 				Assert.Equal("2", ObjectRefs.instance.tournamentMenuRefs.UserRank.text);
 
-				play.Click("Camera OpenGlobalLeaderboardTab");   // its rows stop at ScreenHandler.cs:654, GetChild(3) of the scene's empty row
+				play.Click("Camera OpenGlobalLeaderboardTab");   // its rows stop at ScreenHandler.cs:657, GetChild(3) of the scene's empty row
 				Assert.True(play.Until(() => ScreenHandler.instance.PlayerNamesList?.FirstOrDefault()?.text == "Other Peer", 5), "global board");
 				Assert.Equal(new[] { "Other Peer:1000", "Guest:0" }, Defined.tournamentleaderboard.leaderboardplayers.Select(p => p.name + ":" + p.score));
 				play.Click("Camera OpenFriendLeaderboardTab");
