@@ -88,8 +88,9 @@ namespace UnityEngine
 			try
 			{
 				Time.Advance();
+				// only what was handed in before this frame: a reply to a request sent now comes in a later frame
 				Action action;
-				while (posted.TryDequeue(out action)) Guard(action);
+				for (int n = posted.Count; n > 0 && posted.TryDequeue(out action); n--) Guard(action);
 				while (toStart.Count > 0)
 				{
 					Behaviour b = toStart[0];
