@@ -89,7 +89,7 @@ namespace UnityEngine
 			{
 				Time.Advance();
 				Action action;
-				while (posted.TryDequeue(out action)) Guard(action);
+				for (int n = posted.Count; n > 0 && posted.TryDequeue(out action); n--) Guard(action);   // later ones: next frame
 				while (toStart.Count > 0)
 				{
 					Behaviour b = toStart[0];
