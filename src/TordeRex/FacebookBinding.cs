@@ -178,12 +178,12 @@ namespace TordeRex
 			GameAPI.instance.ConnectToServerAsFacebook(email, firstName, lastName, fbId, UserLogin.Device_ID);
 		}
 
-		// Before the player is in the game the login screen comes back; from the settings only
-		// the loading indicators go.
+		// While the login screen is up (before the player is in the game, or after a reload) it
+		// comes back; from the settings only the loading indicators go.
 		void OnLoginFailed(string message)
 		{
 			MyDebug.Log(message);
-			if (Defined._guestLogin == null && Defined._facebookLogin == null)
+			if (SceneLoader.instance.cam.activeSelf)
 			{
 				UserLogin.instance.IsFBButtonClicked = false;
 				SceneLoader.instance.ShowLoginScreen();
