@@ -1,0 +1,79 @@
+using System.Text.Json.Nodes;
+using FenlaDex;
+using TordeRex;
+using UnityEngine;
+
+namespace Game.Tests
+{
+	public class FacebookTests
+	{
+		static FBIdentity Ada()
+		{
+			return new FBIdentity { Id = "fb-ada", FirstName = "Ada", LastName = "Lovelace", Email = "ada@example.com", FriendIds = { "fb-fran" } };
+		}
+
+		// J3: the Facebook button signs the identity in, the server knows the player by it, and the settings log out.
+		[Fact]
+		public void FacebookSignInConnectsAsTheFacebookUserAndLogsOut()
+		{
+			using (Play play = new Play())
+			{
+				FB.Logout();
+				Wire.Talk(play.Server.GamePort, ("gate.gateHandler.getConnector",   // a friend who already plays
+					new JsonObject { ["loginType"] = "registration", ["fb_id"] = "fb-fran", ["first_name"] = "Fran", ["last_name"] = "Friend" }));
+				FB.Identity = Ada();
+				play.Booted();
+				play.Click("_ScriptObj FacebookSignIn");
+				Assert.True(play.Until(() => ObjManager.FBSettingMessage == "Logout" && Defined.ProfileFriendList._facebook_friends.Count > 0),
+					"Facebook lobby with friends");
+
+				Assert.False(UserLogin.instance.IsCurrentUserIsGuest);
+				JsonObject stored = Wire.Profile(play, Defined._facebookLogin.login_token);
+				Assert.Equal("Ada", (string)stored["first_name"]);
+				Assert.Equal("Lovelace", (string)stored["last_name"]);
+				Assert.Equal("ada@example.com", (string)stored["email"]);
+				Assert.Equal("Fran Friend", Defined.ProfileFriendList._facebook_friends.Single().full_name);
+				Assert.Equal(100 + 1500, PlayerSession.getCoins());   // first Facebook sync reward
+				Assert.Equal(1, MyPrefs.GetInt("IsFBLoggedIn", 0));
+
+				play.Click("Camera FBLogin_FromSettings");
+				Assert.True(play.Until(() => SceneLoader.instance.login.activeSelf && GameAPI.POMELO_CLIENT == null), "login screen");
+				Assert.False(FB.IsLoggedIn);
+				Assert.Equal(0, MyPrefs.GetInt("IsFBLoggedIn", 1));
+
+				FB.Identity = null;   // back at the login screen a cancelled sign-in leaves it up
+				play.Click("_ScriptObj FacebookSignIn");
+				Assert.True(play.Until(() => !UserLogin.instance.IsFBButtonClicked, 5), "answer of the sign-in");
+				Assert.True(SceneLoader.instance.login.activeSelf);
+			}
+		}
+
+		// J3: without an identity the login is cancelled and the login screen stays; a guest connects Facebook from the
+		// settings and stays the same player on the server.
+		[Fact]
+		public void CancelledLoginStaysAndAGuestConnectsFromSettings()
+		{
+			using (Play play = new Play())
+			{
+				FB.Logout();   // no Facebook session left by an earlier start
+				play.Booted();
+				play.Click("_ScriptObj FacebookSignIn");
+				Assert.True(play.Until(() => !UserLogin.instance.IsFBButtonClicked), "answer of the sign-in");
+				Assert.True(SceneLoader.instance.login.activeSelf);
+				Assert.False(SceneLoader.instance.loginIndicator.activeSelf);
+
+				play.Click("_ScriptObj GuestSignIn");
+				Assert.True(play.Until(() => ObjManager.FBSettingMessage == "Connect"), "guest lobby");
+				string id = Defined.UserUniqueID;
+				FB.Identity = Ada();
+				play.Click("Camera FBLogin_FromSettings");
+				Assert.True(play.Until(() => ObjManager.FBSettingMessage == "Logout"), "Facebook lobby");
+
+				Assert.Equal(id, Defined.UserUniqueID);
+				Assert.Equal("Ada", (string)Wire.Profile(play, Defined._facebookLogin.login_token)["first_name"]);
+				Assert.Equal(100 + 1500, PlayerSession.getCoins());
+				FB.Logout();
+			}
+		}
+	}
+}
