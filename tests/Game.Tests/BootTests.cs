@@ -11,7 +11,7 @@ namespace Game.Tests
 		[Fact]
 		public void BootFollowsTheServersCountryAndState()
 		{
-			using (Play play = Fresh())
+			using (Play play = new Play())
 			{
 				play.Server.Country = "India";
 				play.InLobby();
@@ -19,7 +19,7 @@ namespace Game.Tests
 				Assert.Equal(4, MyPrefs.GetInt("CountryHit", 0));
 				Assert.Equal("INR", Defined.CurrencyCode);   // the server placed the player by the country sent at login
 			}
-			using (Play play = Fresh())
+			using (Play play = new Play())
 			{
 				play.Server.Maintenance = true;
 				Assert.True(play.Until(() => SceneLoader.nativeDialogType != NativeDialogType.None, 10));
@@ -27,7 +27,7 @@ namespace Game.Tests
 				Assert.Equal(NativeDialogType.UnderMaintenance, SceneLoader.nativeDialogType);
 				Assert.Equal(Scenes.Boot, PlayerLoop.LoadedScene);
 			}
-			using (Play play = Fresh())
+			using (Play play = new Play())
 			{
 				play.Server.UpdateRequired = true;
 				Assert.True(play.Until(() => SceneLoader.nativeDialogType != NativeDialogType.None, 10));
@@ -35,7 +35,7 @@ namespace Game.Tests
 				Assert.Equal(NativeDialogType.Update, SceneLoader.nativeDialogType);
 				Assert.Equal(Scenes.Boot, PlayerLoop.LoadedScene);
 			}
-			using (Play play = Fresh())
+			using (Play play = new Play())
 			{
 				play.Server.Dispose();   // no answer at all: three tries for the country, then the game starts anyway
 				play.Booted();
@@ -49,13 +49,14 @@ namespace Game.Tests
 		[Fact]
 		public void SecondStartRemembersTheGuest()
 		{
-			using (Play play = Fresh())
+			using (Play play = new Play())
 			{
 				play.InLobby();
 				string token = Defined._guestLogin.login_token, id = Defined.UserUniqueID, device = MyPrefs.GetString("Device_ID");
 
 				PlayerLoop.Quit();   // the game ends; its prefs stay in the file
 				PlayerLoop.Reset();
+				Play.ResetStatics();   // a new process
 				play.Server.Country = "India";
 				Scenes.Start(play.Server.GamePort, play.Server.HttpPort);
 				play.InLobby();
@@ -65,13 +66,6 @@ namespace Game.Tests
 				Assert.Equal(device, MyPrefs.GetString("Device_ID"));
 				Assert.Equal("United States", MyPrefs.GetString("Country"));
 			}
-		}
-
-		static Play Fresh()
-		{
-			SceneLoader.nativeDialogType = NativeDialogType.None;   // statics of an earlier start
-			BingoServerProfile.IsUpdateRequired = false;
-			return new Play();
 		}
 	}
 }

@@ -12,10 +12,9 @@ namespace Game.Tests
 		[Fact]
 		public void CarouselShowsTheCategoriesRoomsAndEntersTheCentredOpenRoom()
 		{
-			using (Fresh fresh = new Fresh())
-			using (Peer other = Peer.Facebook(fresh.Play.Server, "fb-other", "Other"))
+			using (Play play = new Play())
+			using (Peer other = Peer.Facebook(play.Server, "fb-other", "Other"))
 			{
-				Play play = fresh.Play;
 				string token = Steps.ReturningGuest(play, 2, 100);
 				using (Peer before = new Peer(play.Server, token)) before.Join(26, 1);   // the guest's Daily entry
 				other.Join(1, 0);

@@ -10,9 +10,8 @@ namespace Game.Tests
 		[Fact]
 		public void WheelSpinUsesAFreeSpinAndPaysTheSectorItStopsOn()
 		{
-			using (Fresh fresh = new Fresh())
+			using (Play play = new Play())
 			{
-				Play play = fresh.Play;
 				play.InLobby();
 				WheelSpin wheel = UnityEngine.Object.FindObjectOfType<WheelSpin>();
 				wheel.gameObject.SetActive(false);   // the mini-game panel opens
@@ -41,9 +40,8 @@ namespace Game.Tests
 		[Fact]
 		public void ScratchCardPaysTheLevelsPrizeAndUsesAScratcher()
 		{
-			using (Fresh fresh = new Fresh())
+			using (Play play = new Play())
 			{
-				Play play = fresh.Play;
 				play.InLobby();
 				ScratchCardController card = ScratchCardController.instance;
 				card.gameObject.SetActive(false);   // the mini-game panel opens

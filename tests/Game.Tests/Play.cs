@@ -1,6 +1,8 @@
 // Runs the game as the start does: a fresh stand-in server on free loopback ports, fresh PlayerPrefs, the scenes as
 // host/ registers them, and the engine stand-in's player loop driven frame by frame.
 using System.Diagnostics;
+using System.Reflection;
+using System.Reflection.Emit;
 using GameServer;
 using Host;
 using UnityEngine;
@@ -15,10 +17,9 @@ namespace Game.Tests
 
 		public Play(int waitSeconds = 2, int secondMs = 100)
 		{
-			PlayerLoop.Reset();
+			ResetStatics();
 			PlayerLoop.PrefsPath = Path.Combine(Path.GetTempPath(), "bingo-tests-" + Guid.NewGuid() + ".json");
 			PlayerLoop.Reset();
-			FB.Identity = null;
 			Server = new StandInServer(0, 0, secondMs, waitSeconds);
 			Server.Start();
 			Scenes.Start(Server.GamePort, Server.HttpPort);
@@ -58,11 +59,29 @@ namespace Game.Tests
 			return this;
 		}
 
+		/// <summary>A game as a new process starts it: the statics the last game left (flags of a room joined, rows of
+		/// lists, the Facebook session, ...) are set back to their start values.</summary>
+		public static void ResetStatics()
+		{
+			foreach (Type type in typeof(FenlaDex.Defined).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters).Append(typeof(FB)))
+			{
+				foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+				if (type.TypeInitializer == null) continue;
+				DynamicMethod rerun = new DynamicMethod("rerun", null, Type.EmptyTypes, type.Module, true);   // the static constructor again
+				ILGenerator il = rerun.GetILGenerator();
+				il.Emit(OpCodes.Call, type.TypeInitializer);
+				il.Emit(OpCodes.Ret);
+				((Action)rerun.CreateDelegate(typeof(Action)))();
+			}
+		}
+
 		public void Dispose()
 		{
 			PlayerLoop.Reset();
 			Server.Dispose();
 			File.Delete(PlayerLoop.PrefsPath);
+			ResetStatics();
 		}
 	}
 }

@@ -2,8 +2,6 @@
 // goes without the scenes' arrays, then the game's own next step below each line that stops (file:line given).
 using System.Net.Sockets;
 using System.IO;
-using System.Reflection;
-using System.Runtime.Loader;
 using System.Text.Json.Nodes;
 using FenlaDex;
 using TordeRex;
@@ -36,26 +34,6 @@ namespace Game.Tests
 			play.Click("TutorialManager CloseTutorial");
 			Assert.False(TutorialManager.IsActive);
 			return play;
-		}
-
-		/// <summary>The game's static state of rooms and rounds as a fresh start has it, before and after each test here (it
-		/// outlives a game): Defined's fields, read from a copy of the game's assembly loaded apart (values, texts and enums
-		/// are copied, objects that start unset are unset), and the chat rows.</summary>
-		public static void Fresh()
-		{
-			Type type = typeof(Defined);
-			AssemblyLoadContext apart = new AssemblyLoadContext("fresh", true);
-			Type copy = apart.LoadFromAssemblyPath(type.Assembly.Location).GetType(type.FullName);
-			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-			{
-				if (field.IsLiteral || field.IsInitOnly) continue;
-				object start = copy.GetField(field.Name, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(null);
-				if (field.FieldType.IsEnum) field.SetValue(null, Enum.ToObject(field.FieldType, Convert.ToInt64(start)));
-				else if (field.FieldType.IsPrimitive || field.FieldType == typeof(string) || start == null) field.SetValue(null, start);
-			}
-			apart.Unload();
-			DynamicObjs.chatMessages.Clear();
-			DynamicObjs.chatMsgCount = 0;
 		}
 
 		/// <summary>From the lobby into a room of the carousel, to the buy-cards screen.</summary>

@@ -4,11 +4,8 @@ using UnityEngine;
 
 namespace Game.Tests
 {
-	public class RoomTests : IDisposable
+	public class RoomTests
 	{
-		public RoomTests() { RoomPlay.Fresh(); }
-		public void Dispose() { RoomPlay.Fresh(); }
-
 		[Fact]
 		public void EnteringARoomGivesItsDeckTheWaitMessageAndTheCardPrice()
 		{

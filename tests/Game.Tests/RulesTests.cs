@@ -5,11 +5,8 @@ using UnityEngine;
 
 namespace Game.Tests
 {
-	public class RulesTests : IDisposable
+	public class RulesTests
 	{
-		public RulesTests() { RoomPlay.Fresh(); }
-		public void Dispose() { RoomPlay.Fresh(); }
-
 		/// <summary>A round's cards as the game makes them (Messages.BingosCardsActivate) from card objects as a scene's
 		/// tickets hold them: a CellGrid of cells (collider; number label, daub and power-up sprites), a bingo button, the
 		/// card's appear tween.</summary>

@@ -12,9 +12,8 @@ namespace Game.Tests
 		[Fact]
 		public void CoinAndTicketRowsGoToBillingWhichAnswersUnpaidAndNothingIsGranted()
 		{
-			using (Fresh fresh = new Fresh())
+			using (Play play = new Play())
 			{
-				Play play = fresh.Play;
 				play.InLobby();
 				Assert.True(play.Until(() => GameConstants.Purchase_Id != null, 5), "the server's IAP list");
 				Exception stop = Record.Exception(() => ShopManager.instance.BuyItem());

@@ -28,9 +28,8 @@ namespace Game.Tests
 				File.WriteAllText(Path.Combine(copy, "Bingo", "Patterns.json"), patterns.ToJsonString());
 				PlayerLoop.ResourcesPath = copy;
 
-				using (Fresh fresh = new Fresh())
+				using (Play play = new Play())
 				{
-					Play play = fresh.Play;
 					Steps.ReturningGuest(play, 20, 5000);
 					Steps.Lobby(play);
 
@@ -69,11 +68,10 @@ namespace Game.Tests
 		[Fact]
 		public void SecondReceivedGiftIsCreditedAfterTheFirstRowIsRemoved()
 		{
-			using (Fresh fresh = new Fresh())
-			using (Peer bea = Peer.Facebook(fresh.Play.Server, "fb-bea", "Bea", "fb-me"))
-			using (Peer cy = Peer.Facebook(fresh.Play.Server, "fb-cy", "Cy", "fb-me"))
+			using (Play play = new Play())
+			using (Peer bea = Peer.Facebook(play.Server, "fb-bea", "Bea", "fb-me"))
+			using (Peer cy = Peer.Facebook(play.Server, "fb-cy", "Cy", "fb-me"))
 			{
-				Play play = fresh.Play;
 				SocialTests.FacebookLobby(play);
 				string me = Defined._facebookLogin.login_token;
 				foreach ((Peer friend, string type) in new[] { (bea, "coins"), (cy, "tickets") })   // asked earlier, sent now

@@ -23,11 +23,10 @@ namespace Game.Tests
 		[Fact]
 		public void FriendsPanelListsFriendsAndJoinsTheFriendsRoom()
 		{
-			using (Fresh fresh = new Fresh())
-			using (Peer bea = Peer.Facebook(fresh.Play.Server, "fb-bea", "Bea", "fb-me"))
-			using (Peer cy = Peer.Facebook(fresh.Play.Server, "fb-cy", "Cy"))
+			using (Play play = new Play())
+			using (Peer bea = Peer.Facebook(play.Server, "fb-bea", "Bea", "fb-me"))
+			using (Peer cy = Peer.Facebook(play.Server, "fb-cy", "Cy"))
 			{
-				Play play = fresh.Play;
 				bea.Join(1, 0);
 				bea.Request("bingo.bingoHandler.sit", new JsonObject { ["cardsCount"] = 2 });
 				cy.Join(2, 0);
@@ -83,10 +82,9 @@ namespace Game.Tests
 		[Fact]
 		public void GiftAskedReachesTheFriendAndIsCreditedOnceAcceptedAndAsksAreSentOrDenied()
 		{
-			using (Fresh fresh = new Fresh())
-			using (Peer bea = Peer.Facebook(fresh.Play.Server, "fb-bea", "Bea", "fb-me"))
+			using (Play play = new Play())
+			using (Peer bea = Peer.Facebook(play.Server, "fb-bea", "Bea", "fb-me"))
 			{
-				Play play = fresh.Play;
 				FacebookLobby(play);
 				string me = Defined._facebookLogin.login_token;
 				int coins = PlayerPrefs.GetInt("TotalCoins");
@@ -127,9 +125,8 @@ namespace Game.Tests
 		[Fact]
 		public void InvitingFacebookFriendsCompletesSociallyActive()
 		{
-			using (Fresh fresh = new Fresh())
+			using (Play play = new Play())
 			{
-				Play play = fresh.Play;
 				FacebookLobby(play, "fb-bea");
 				play.Click("Camera InviteFacebookFriends");
 				Assert.True(play.Until(() => MyPrefs.Load<List<AchievementManager.AchievementData>>("AchievementData")

@@ -1,9 +1,7 @@
 // Helpers of the lobby, tournament, shop, mini-game and friends tests: Peer, another player of the stand-in server
-// driven over its protocol (the engine runs one game per process); Fresh, a game started as a new process starts it;
-// Steps, the shared steps of the jobs.
+// driven over its protocol (the engine runs one game per process); Steps, the shared steps of the jobs.
 using System.Net.Sockets;
 using System.Reflection;
-using System.Reflection.Emit;
 using System.Text.Json.Nodes;
 using FenlaDex;
 using TordeRex;
@@ -68,40 +66,6 @@ namespace Game.Tests
 		}
 
 		public void Dispose() { tcp.Dispose(); }
-	}
-
-	/// <summary>A game as a new process starts it: the statics the last game left (flags of a room joined, rows of
-	/// lists, the Facebook session, ...) are set back before the boot and after the end.</summary>
-	sealed class Fresh : IDisposable
-	{
-		public readonly Play Play;
-
-		public Fresh(int waitSeconds = 2, int secondMs = 100)
-		{
-			ResetStatics();
-			Play = new Play(waitSeconds, secondMs);
-		}
-
-		static void ResetStatics()
-		{
-			foreach (Type type in typeof(FenlaDex.Defined).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters).Append(typeof(FB)))
-			{
-				foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-				if (type.TypeInitializer == null) continue;
-				DynamicMethod rerun = new DynamicMethod("rerun", null, Type.EmptyTypes, type.Module, true);   // the static constructor again
-				ILGenerator il = rerun.GetILGenerator();
-				il.Emit(OpCodes.Call, type.TypeInitializer);
-				il.Emit(OpCodes.Ret);
-				((Action)rerun.CreateDelegate(typeof(Action)))();
-			}
-		}
-
-		public void Dispose()
-		{
-			Play.Dispose();
-			ResetStatics();
-		}
 	}
 
 	static class Steps

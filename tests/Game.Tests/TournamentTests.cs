@@ -12,10 +12,9 @@ namespace Game.Tests
 		[Fact]
 		public void WeeklyTournamentTakesItsFeeAndKeepsThePlayedRound()
 		{
-			using (Fresh fresh = new Fresh())
-			using (Peer other = Peer.Facebook(fresh.Play.Server, "fb-other", "Other"))
+			using (Play play = new Play())
+			using (Peer other = Peer.Facebook(play.Server, "fb-other", "Other"))
 			{
-				Play play = fresh.Play;
 				string token = Steps.ReturningGuest(play, 14, 1000);
 				Steps.Lobby(play);
 				play.Click("Camera TournamentGameOnClick");
@@ -58,10 +57,9 @@ namespace Game.Tests
 		[Fact]
 		public void DailyLeaderboardRanksThePlayersAndTheEndedDayPaysItsPrize()
 		{
-			using (Fresh fresh = new Fresh(1, 2))
-			using (Peer other = Peer.Facebook(fresh.Play.Server, "fb-other", "Other"))
+			using (Play play = new Play(1, 2))
+			using (Peer other = Peer.Facebook(play.Server, "fb-other", "Other"))
 			{
-				Play play = fresh.Play;
 				string token = Steps.ReturningGuest(play, 10, 100);
 				using (Peer earlier = new Peer(play.Server, token)) earlier.Join(26, 1);   // the guest's entry of the day
 				other.Join(26, 1);
@@ -102,9 +100,8 @@ namespace Game.Tests
 		[Fact]
 		public void RetryOfAPlayedOutDailyIsAnsweredUnpaidAndGrantsNoAttempt()
 		{
-			using (Fresh fresh = new Fresh(1, 2))
+			using (Play play = new Play(1, 2))
 			{
-				Play play = fresh.Play;
 				string token = Steps.ReturningGuest(play, 10, 100);
 				using (Peer before = new Peer(play.Server, token))   // the guest's three rounds of the day, each won at once
 					for (int round = 1; round <= 3; round++)
