@@ -106,6 +106,26 @@ namespace Game.Tests
 			}
 		}
 
+		[Fact]
+		public void AWrongClaimFreezesTheCardAndCountsNoBingo()
+		{
+			using (Play play = new Play())
+			{
+				play.Booted();
+				GameObject[] tickets;
+				ThemePlay round = Round(BingoThemes.Statue_of_Liberty_USA, 1, out tickets);
+				Quad card = round.quad_bingo[0];
+				card.markedcells = new List<int> { 12, 0, 1, 2 };   // a column short of one cell
+				// the tap on the card's bingo button, as the cell raycast marks it (Cells.CellTraced)
+				typeof(Cells).GetField("is_down", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(card.bingo_button_cell, true);
+				Messages.instance.QuadButtonPressed();
+				Assert.True(card.is_LockByTime);
+				Assert.False(card.is_LockQuadButton);
+				Assert.Equal(0, round._user_profile.current_number_of_bingos);
+				Assert.Equal(0, PlayerSession.getTotalBingo());
+			}
+		}
+
 		// The card with the free centre and the given cells daubed, claimed.
 		static bool Match(ThemePlay round, Quad card, PATTERNS pattern, params int[] daubed)
 		{
