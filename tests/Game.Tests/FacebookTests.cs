@@ -19,8 +19,7 @@ namespace Game.Tests
 			using (Play play = new Play())
 			{
 				FB.Logout();
-				Wire.Talk(play.Server.GamePort, ("gate.gateHandler.getConnector",   // a friend who already plays
-					new JsonObject { ["loginType"] = "registration", ["fb_id"] = "fb-fran", ["first_name"] = "Fran", ["last_name"] = "Friend" }));
+				Peer.Facebook(play.Server, "fb-fran", "Fran").Dispose();   // a friend who already plays
 				FB.Identity = Ada();
 				play.Booted();
 				play.Click("_ScriptObj FacebookSignIn");
@@ -32,7 +31,7 @@ namespace Game.Tests
 				Assert.Equal("Ada", (string)stored["first_name"]);
 				Assert.Equal("Lovelace", (string)stored["last_name"]);
 				Assert.Equal("ada@example.com", (string)stored["email"]);
-				Assert.Equal("Fran Friend", Defined.ProfileFriendList._facebook_friends.Single().full_name);
+				Assert.Equal("Fran Peer", Defined.ProfileFriendList._facebook_friends.Single().full_name);
 				Assert.Equal(100 + 1500, PlayerSession.getCoins());   // first Facebook sync reward
 				Assert.Equal(1, MyPrefs.GetInt("IsFBLoggedIn", 0));
 

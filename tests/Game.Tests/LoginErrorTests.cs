@@ -16,7 +16,9 @@ namespace Game.Tests
 			using (Play play = new Play())
 			using (ScriptedServer gate = new ScriptedServer())
 			{
-				JsonObject good = Wire.Talk(play.Server.GamePort, ("gate.gateHandler.getConnector", new JsonObject { ["loginType"] = "registration" }))[0];
+				JsonObject good;
+				using (Peer peer = new Peer(play.Server, null))
+					good = peer.Request("gate.gateHandler.getConnector", new JsonObject { ["loginType"] = "registration" });
 				play.Booted();
 				FB.Logout();
 				Defined._guestLogin = null;

@@ -11,7 +11,7 @@ namespace Game.Tests
 		[Fact]
 		public void XpAtTheThresholdRaisesTheLevelAndUnlocksTheLevelsRoom()
 		{
-			using (Play play = Round.PastTutorial(new Play()))
+			using (Play play = new Play().PastTutorial())
 			{
 				Defined.ISLEVELUP = false;
 				Defined.lastRoomUnlocked = null;
@@ -47,7 +47,7 @@ namespace Game.Tests
 		[Fact]
 		public void OwnProfileShowsTheSavedStatsAndTheCountsUserProfileKeeps()
 		{
-			using (Play play = Round.PastTutorial(new Play()))
+			using (Play play = new Play().PastTutorial())
 			{
 				ThemePlay theme = Round.Start();
 				Defined.CURRENT_CARDS_COUNT = 2;
@@ -95,7 +95,7 @@ namespace Game.Tests
 				Assert.Equal(new[] { 100, 10, 20, 5 }, new[] { PlayerSession.getCoins(), PlayerSession.getBingoTickets(), PlayerSession.getTotalKeys(), PlayerSession.getBingoPowerUps() });
 				Assert.Equal("100", ObjectRefs.instance.mainMenuRefs.lbl_coins.text);
 
-				Assert.Equal("True", Round.Stored(play)["show_tutorial"].ToString(), true);
+				Assert.Equal("True", Wire.Profile(play, Defined._guestLogin.login_token)["show_tutorial"].ToString(), true);
 				LoadFile.instance.SetTutorial(false);   // DisableTutorial's next step (TutorialManager.cs:105)
 				Assert.True(Round.Told(play, "show_tutorial", "false"));
 			}

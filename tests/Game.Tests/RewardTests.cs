@@ -13,28 +13,10 @@ namespace Game.Tests
 	{
 		public const string Room = "Statue_of_Liberty_USA";
 
-		/// <summary>The player's record as the stand-in server keeps it (GET users/{token}.json).</summary>
-		public static JsonNode Stored(Play play)
-		{
-			using (HttpClient http = new HttpClient())
-				return JsonNode.Parse(http.GetStringAsync("http://127.0.0.1:" + play.Server.HttpPort + "/api/v1/users/" +
-					Defined._guestLogin.login_token + ".json").Result);
-		}
-
 		/// <summary>Runs frames until the server keeps the value under key.</summary>
 		public static bool Told(Play play, string key, string value)
 		{
-			return play.Until(() => { Thread.Sleep(20); return Stored(play)[key]?.ToString() == value; }, 5);
-		}
-
-		/// <summary>A guest in the lobby who finished the tutorial (its end stops at LoadFile.cs:383, see ProgressTests).</summary>
-		public static Play PastTutorial(Play play)
-		{
-			play.InLobby();
-			Assert.True(play.Until(() => Defined.BINGOPOINTJSONSTRING != null, 5), "bingo points");
-			play.Click("TutorialManager BackToMain");
-			Assert.False(TutorialManager.IsActive);
-			return play;
+			return play.Until(() => { Thread.Sleep(20); return Wire.Profile(play, Defined._guestLogin.login_token)[key]?.ToString() == value; }, 5);
 		}
 
 		/// <summary>
@@ -68,7 +50,7 @@ namespace Game.Tests
 		[Fact]
 		public void MysteryChestGivesAnUnownedPieceCoinsOrTicketsWhileAKeyIsLeft()
 		{
-			using (Play play = Round.PastTutorial(new Play()))
+			using (Play play = new Play().PastTutorial())
 			{
 				ThemePlay theme = Round.Start();
 				BingoPoints pt = ObjManager.gameLogic.pt;
@@ -120,7 +102,7 @@ namespace Game.Tests
 		[Fact]
 		public void NinthJigsawPieceCompletesThePuzzleOncePaysItsRewardAndIsKept()
 		{
-			using (Play play = Round.PastTutorial(new Play()))
+			using (Play play = new Play().PastTutorial())
 			{
 				Defined.roomname = Round.Room;
 				play.Click("RewardAnimator ContinueJigsaw");   // stops at RewardAnimator.cs:361 on the scene's reward pieces
@@ -145,7 +127,7 @@ namespace Game.Tests
 		[Fact]
 		public void DailyBonusIsOfferedUntilCollectedAndPaysOncePerPeriod()
 		{
-			using (Play play = Round.PastTutorial(new Play()))
+			using (Play play = new Play().PastTutorial())
 			{
 				Assert.True(play.Until(() => ObjManager.IsDailyBonusAvailable && ObjectRefs.instance.miniGamesRefs.Label_CoinsDailyReward.text == "100", 3));
 				Assert.Equal("2", ObjectRefs.instance.miniGamesRefs.Label_TicketsDailyReward.text);
@@ -167,10 +149,10 @@ namespace Game.Tests
 		[Fact]
 		public void AchievementCompletesAtItsCountAndPaysItsRewardOnce()
 		{
-			using (Play play = Round.PastTutorial(new Play()))
+			using (Play play = new Play().PastTutorial())
 			{
 				ThemePlay theme = Round.Start();
-				string before = Round.Stored(play)["achievement_data_string"].ToString();
+				string before = Wire.Profile(play, Defined._guestLogin.login_token)["achievement_data_string"].ToString();
 				int keysFest = (int)AchievementType.Keys_Fest;
 				for (int daub = 1; daub < 25; daub++)
 					theme.UserProfileOperation(new PointSystem { _keys = 1 }, null);   // a key cell daubed
@@ -179,7 +161,7 @@ namespace Game.Tests
 
 				theme.UserProfileOperation(new PointSystem { _keys = 1 }, null);
 				Assert.True(Round.Achievements()[keysFest].IsAchievementCompleted);
-				Assert.True(play.Until(() => { Thread.Sleep(20); return Round.Stored(play)["achievement_data_string"].ToString() != before; }, 5));
+				Assert.True(play.Until(() => { Thread.Sleep(20); return Wire.Profile(play, Defined._guestLogin.login_token)["achievement_data_string"].ToString() != before; }, 5));
 
 				// DynamicEvents.CollectAchievement on the goal's row; the rows, made from a blank template, carry no script
 				Action<int> collect = goal =>

@@ -28,7 +28,11 @@ namespace Game.Tests
 		/// profile from the server).</summary>
 		public static Play Lobby(int waitSeconds = 1, int secondMs = 50)
 		{
-			Play play = new Play(waitSeconds, secondMs);
+			return new Play(waitSeconds, secondMs).PastTutorial();
+		}
+
+		public static Play PastTutorial(this Play play)
+		{
 			play.InLobby();
 			Assert.True(play.Until(() => Defined.BINGOPOINTJSONSTRING != null), "bingo points");
 			play.Click("TutorialManager CloseTutorial");
@@ -105,35 +109,4 @@ namespace Game.Tests
 		}
 	}
 
-	/// <summary>A second player, straight on the stand-in server's protocol, seated in a room so that its rounds run.</summary>
-	sealed class Rival : IDisposable
-	{
-		readonly TcpClient tcp;
-		readonly StreamReader reader;
-		readonly StreamWriter writer;
-		int id;
-
-		public Rival(Play play, int roomId)
-		{
-			tcp = new TcpClient("127.0.0.1", play.Server.GamePort);
-			reader = new StreamReader(tcp.GetStream());
-			writer = new StreamWriter(tcp.GetStream()) { AutoFlush = true };
-			JsonNode user = Ask("gate.gateHandler.getConnector", new JsonObject { ["loginType"] = "registration", ["is_guest"] = true })["user"];
-			Ask("connector.entryHandler.enter", new JsonObject { ["login_token"] = user["login_token"].GetValue<string>() });
-			Ask("connector.entryHandler.joinRoom", new JsonObject { ["roomConfigId"] = roomId, ["roundNumber"] = 0 });
-			Ask("bingo.bingoHandler.sit", new JsonObject { ["cardsCount"] = 4 });
-		}
-
-		JsonNode Ask(string route, JsonObject body)
-		{
-			writer.WriteLine(new JsonObject { ["id"] = ++id, ["route"] = route, ["body"] = body }.ToJsonString());
-			while (true)
-			{
-				JsonNode message = JsonNode.Parse(reader.ReadLine());
-				if (message["id"] != null) return message["body"];   // pushes are passed over
-			}
-		}
-
-		public void Dispose() { tcp.Dispose(); }
-	}
 }

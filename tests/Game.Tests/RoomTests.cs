@@ -1,3 +1,4 @@
+using System.Text.Json.Nodes;
 using FenlaDex;
 using TordeRex;
 using UnityEngine;
@@ -229,8 +230,10 @@ namespace Game.Tests
 		public void ASeatAtTheLastBallOfTheLateJoinJoinsTheRunningRound(string room, int roomId, int balls)
 		{
 			using (Play play = RoomPlay.Lobby(1, 100))
-			using (new Rival(play, roomId))
+			using (Peer rival = Peer.Guest(play.Server))   // a second player seated in the room, so that its rounds run
 			{
+				rival.Join(roomId, 0);
+				rival.Request("bingo.bingoHandler.sit", new JsonObject { ["cardsCount"] = 4 });
 				// The cheat menu gives the level that opens the room (Speed Bingo: 4).
 				play.Click("Camera SetCheatMenu");
 				ObjectRefs.instance.cheatRefs.lbl_level.text = "4";

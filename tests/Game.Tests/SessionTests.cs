@@ -55,7 +55,7 @@ namespace Game.Tests
 				Defined.IsMultipleLoginOccured = false;
 				play.Click("_ScriptObj GuestSignIn");
 				Assert.True(play.Until(() => ScreenHandler.instance._currentScreen == UIScreen.Main && !SceneLoader.instance.cam.activeSelf), "lobby");
-				Wire.Talk(play.Server.GamePort, ("connector.entryHandler.enter", new JsonObject { ["login_token"] = Defined._guestLogin.login_token }));
+				new Peer(play.Server, Defined._guestLogin.login_token).Dispose();   // the same player enters from another client
 				Assert.True(play.Until(() => ScreenHandler.instance.openDialogs.Contains(ObjectRefs.instance.noticeRefs.loginFacebook)), "notice");
 				Assert.True(Defined.IsMultipleLoginOccured);
 				Defined.IsMultipleLoginOccured = false;

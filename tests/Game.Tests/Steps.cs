@@ -34,10 +34,20 @@ namespace Game.Tests
 		/// <summary>Logs in a Facebook player with the given friends and enters the game server.</summary>
 		public static Peer Facebook(GameServer.StandInServer server, string fbId, string name, params string[] friends)
 		{
-			Peer peer = new Peer(server, null);
-			JsonObject login = peer.Request("gate.gateHandler.getConnector", new JsonObject { ["loginType"] = "registration", ["fb_id"] = fbId,
+			return Login(server, new JsonObject { ["loginType"] = "registration", ["fb_id"] = fbId,
 				["first_name"] = name, ["last_name"] = "Peer", ["fb_friend_list"] = string.Join(",", friends) });
-			peer.Token = login["user"]["login_token"].GetValue<string>();
+		}
+
+		/// <summary>Registers a new guest and enters the game server.</summary>
+		public static Peer Guest(GameServer.StandInServer server)
+		{
+			return Login(server, new JsonObject { ["loginType"] = "registration", ["is_guest"] = true });
+		}
+
+		static Peer Login(GameServer.StandInServer server, JsonObject login)
+		{
+			Peer peer = new Peer(server, null);
+			peer.Token = peer.Request("gate.gateHandler.getConnector", login)["user"]["login_token"].GetValue<string>();
 			peer.Request("connector.entryHandler.enter", new JsonObject { ["login_token"] = peer.Token });
 			return peer;
 		}

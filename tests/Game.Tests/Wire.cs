@@ -1,5 +1,5 @@
 // Test-side wires for the start-up, login and connection tests: the stand-in server's stored profile (its HTTP
-// answer), another client of the game server, a scripted game server that gives the answers a test chooses, and a
+// answer), a scripted game server that gives the answers a test chooses, and a
 // tap on standard output (where native alerts, opened URLs and the server's bug log are printed).
 using System.Net;
 using System.Net.Sockets;
@@ -17,27 +17,6 @@ namespace Game.Tests
 		{
 			string url = "http://127.0.0.1:" + play.Server.HttpPort + "/api/v1/users/" + token + ".json";
 			return JsonNode.Parse(Http.GetStringAsync(url).Result).AsObject();
-		}
-
-		/// <summary>Sends requests to the game server over one connection, as another device would; gives the answers.</summary>
-		public static List<JsonObject> Talk(int port, params (string route, JsonObject body)[] requests)
-		{
-			List<JsonObject> answers = new List<JsonObject>();
-			using (TcpClient tcp = new TcpClient())
-			{
-				tcp.Connect(IPAddress.Loopback, port);
-				StreamReader reader = new StreamReader(tcp.GetStream(), new UTF8Encoding(false));
-				StreamWriter writer = new StreamWriter(tcp.GetStream(), new UTF8Encoding(false)) { AutoFlush = true, NewLine = "\n" };
-				int id = 0;
-				foreach ((string route, JsonObject body) in requests)
-				{
-					writer.WriteLine(new JsonObject { ["id"] = ++id, ["route"] = route, ["body"] = body }.ToJsonString());
-					JsonObject reply;
-					do reply = JsonNode.Parse(reader.ReadLine()).AsObject(); while (reply["id"] == null);
-					answers.Add(reply["body"].AsObject());
-				}
-			}
-			return answers;
 		}
 	}
 
