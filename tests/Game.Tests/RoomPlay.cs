@@ -1,8 +1,5 @@
 // Helpers of the room and round tests: entering a room, buying cards and starting a round as far as the game's code
 // goes without the scenes' arrays, then the game's own next step below each line that stops (file:line given).
-using System.Net.Sockets;
-using System.IO;
-using System.Text.Json.Nodes;
 using FenlaDex;
 using TordeRex;
 using UnityEngine;
