@@ -45,23 +45,17 @@ namespace Game.Tests
 			play.Frames(0.1);
 			for (int turn = 0; turn < 30 && ThemeRotator.instance.GetRoomName(ThemeRotator.instance.MCenter) != room; turn++)
 				play.Click("ThemeRotator RightArrowOnClick");
-			RoomData data = ThemeRotator.instance.tweenObj[ThemeRotator.instance.MCenter].GetComponent<RoomData>();
 			Defined.IsNewRoomJoined = false;
 			// The play button: RoomMenuHandler.RoomsOnClick stops at its first line, NumberDisplay.cs:99 (Initialize copies
 			// the scene's ball objects, none here); its next lines take the room from the tile and ask to join it.
 			play.Click("ThemeRotator EnterRoomOnClick");
-			RoomMenuHandler handler = RoomMenuHandler.instance;
-			handler._gameroom = Defined._gameroom;
-			handler.room_no = special ? (int)data.specialRoom : (int)data.normalRoom;
-			handler._roomname = Defined.roomname = room;
-			ObjManager.gameLogic._gametheme = ObjManager.gameLogic.getTheme();
-			GameAPI_ResponseHandler.OnRoomClickServerProcess(Defined.roomname, 0);
+			Steps.RoomsOnClickBelowTheStop();
 			// The answer's consumer, Messages.RoomJoinResponseAction, stops at Messages.cs:1372 (the card costs' labels, the
 			// scene's empty cardList); its next step opens the buy-cards screen, whose SetScreen(CardSelection) stops at
 			// ObjManager.cs:2180 (the scene's empty leaderBoardPanel array), and its last line clears its flag.
 			Assert.True(play.Run(() => Defined.IsNewRoomJoined), "joinRoom answer");
 			play.Frames(0.05);
-			PlayerLoop.Guard(() => handler.EnterRoom());
+			PlayerLoop.Guard(() => RoomMenuHandler.instance.EnterRoom());
 			Defined.IsNewRoomJoined = false;
 		}
 
