@@ -20,7 +20,7 @@ namespace UnityEngine
 		static readonly List<Component> deferred = new List<Component>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static readonly ConcurrentQueue<Action> posted = new ConcurrentQueue<Action>();
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static int deferring;
 		internal static bool Building;
 		static bool inFrame;
@@ -161,7 +161,7 @@ namespace UnityEngine
 
 		static MethodInfo Method(Type type, string name)
 		{
-			string key = type.FullName + ":" + name;
+			(Type, string) key = (type, name);
 			MethodInfo m;
 			if (!methods.TryGetValue(key, out m)) methods[key] = m = FindMethod(type, name, null);
 			return m;
