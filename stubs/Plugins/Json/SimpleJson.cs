@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Text;
 using System.Text.Json;
 
@@ -114,6 +115,9 @@ namespace SimpleJson
                 sb.Append(((IFormattable)value).ToString(null, CultureInfo.InvariantCulture));
                 return;
             }
+            if (value is IDictionary map)
+                value = map.Cast<DictionaryEntry>()
+                    .Select(e => new KeyValuePair<string, object>(Convert.ToString(e.Key, CultureInfo.InvariantCulture), e.Value));
             if (value is IEnumerable<KeyValuePair<string, object>> dict)
             {
                 sb.Append('{');
@@ -123,21 +127,6 @@ namespace SimpleJson
                     if (!first) sb.Append(',');
                     first = false;
                     WriteString(kv.Key, sb);
-                    sb.Append(':');
-                    Write(kv.Value, sb);
-                }
-                sb.Append('}');
-                return;
-            }
-            if (value is IDictionary map)
-            {
-                sb.Append('{');
-                bool first = true;
-                foreach (DictionaryEntry kv in map)
-                {
-                    if (!first) sb.Append(',');
-                    first = false;
-                    WriteString(Convert.ToString(kv.Key, CultureInfo.InvariantCulture), sb);
                     sb.Append(':');
                     Write(kv.Value, sb);
                 }
