@@ -34,7 +34,6 @@ public class Messages : MonoBehaviour
     
     public IEnumerator WaitAndLoad()
     {
-        yield return new WaitForSeconds(0.5f);
         if (LoadFile.instance == null) yield break;
         MyDebug.Log(LoadFile.instance);
         MyDebug.Log(LoadFile.instance.pattern_string);

@@ -187,7 +187,7 @@ public class PuzzleManager : MonoBehaviour
 		int coins = PlayerSession.getCoins ();
 		if (selectedPuzzle.GetPieceCost (pieceNum - 1) <= coins) {
 			ShowPiece(pieceNum-1,texNames[currentRoomIndex]);
-			coins -= selectedPuzzle.GetPieceCost (pieceNum - 1);
+			coins = PlayerSession.getCoins () - selectedPuzzle.GetPieceCost (pieceNum - 1);
 			PlayerSession.setCoins (coins);
 			ProfileManager.TotalCoins=coins;
 			LoadFile.instance.SendUserProfiledata ();
@@ -415,7 +415,7 @@ public class PuzzleManager : MonoBehaviour
 	{
 		List<int> unfilled = new List<int>();
 		int index = texNames.FindIndex (t => t == roomName);
-		if (Defined.TournamentRoom == 0) {
+		if (index != -1 && Defined.TournamentRoom == 0) {
 			int pieceNum = 0;
 			foreach (int pId in pieceIDs[index].idList) {
 				if (pId == 0)

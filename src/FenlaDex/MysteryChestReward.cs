@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace FenlaDex
 {
 	/// <summary>
-	/// The prize of a mystery chest: a jigsaw piece of the room not yet owned, coins or tickets.
+	/// The prize of a mystery chest: a jigsaw piece of the room not yet owned, coins, tickets or power-ups.
 	/// The prize is rolled when the cards are dealt and rolled again before each opening.
 	/// </summary>
 	public class MysteryChestReward
@@ -13,7 +13,7 @@ namespace FenlaDex
 		int _cell_coin;
 		int _purchase_ticket;
 		MYSTERYREWARD _reward = MYSTERYREWARD.NONE;
-		int _reward_value;		//the piece, or the number of coins or tickets
+		int _reward_value;		//the piece, or the number of coins, tickets or power-ups
 
 		public MysteryChestReward(List<int> unfilledPieces, int cellCoin, int purchaseTicket)
 		{
@@ -26,7 +26,7 @@ namespace FenlaDex
 		//rolls the prize
 		public void AgainMysteryOperation()
 		{
-			List<MYSTERYREWARD> prizes = new List<MYSTERYREWARD>() { MYSTERYREWARD.COIN, MYSTERYREWARD.TICKET };
+			List<MYSTERYREWARD> prizes = new List<MYSTERYREWARD>() { MYSTERYREWARD.COIN, MYSTERYREWARD.TICKET, MYSTERYREWARD.POWERUP };
 			if (_unfilled_pieces.Count > 0)
 			{
 				prizes.Add(MYSTERYREWARD.JIGSAWPIECE);
@@ -43,6 +43,9 @@ namespace FenlaDex
 				break;
 			case MYSTERYREWARD.TICKET:
 				_reward_value = _purchase_ticket * Random.Range(1, 4);
+				break;
+			case MYSTERYREWARD.POWERUP:
+				_reward_value = Random.Range(1, 4);
 				break;
 			}
 		}
@@ -73,6 +76,10 @@ namespace FenlaDex
 			case MYSTERYREWARD.TICKET:
 				profile.bingoTickets += _reward_value;
 				ProfileManager.TicketsReward = _reward_value;
+				break;
+			case MYSTERYREWARD.POWERUP:
+				profile.powerUps += _reward_value;
+				ProfileManager.PowerUpReward = _reward_value;
 				break;
 			}
 		}

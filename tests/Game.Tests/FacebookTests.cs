@@ -1,5 +1,6 @@
 using System.Text.Json.Nodes;
 using FenlaDex;
+using Host;
 using TordeRex;
 using UnityEngine;
 
@@ -44,6 +45,30 @@ namespace Game.Tests
 				play.Click("_ScriptObj FacebookSignIn");
 				Assert.True(play.Until(() => !UserLogin.instance.IsFBButtonClicked, 5), "answer of the sign-in");
 				Assert.True(SceneLoader.instance.login.activeSelf);
+			}
+		}
+
+		// J3: a second start logs the Facebook player in by itself, to the same lobby as the button.
+		[Fact]
+		public void SecondStartLogsTheFacebookPlayerInToAWholeLobby()
+		{
+			using (Play play = new Play())
+			{
+				FB.Logout();
+				FB.Identity = Ada();
+				play.Booted();
+				play.Click("_ScriptObj FacebookSignIn");
+				Assert.True(play.Until(() => ObjManager.FBSettingMessage == "Logout"), "Facebook lobby");
+
+				PlayerLoop.Quit();   // the game ends; its prefs stay in the file
+				PlayerLoop.Reset();
+				Play.ResetStatics();   // a new process, still logged in to Facebook
+				FB.Identity = Ada();
+				Scenes.Start(play.Server.GamePort, play.Server.HttpPort);
+				Assert.True(play.Until(() => PlayerLoop.LoadedScene == Scenes.BingoLive && ObjManager.FBSettingMessage == "Logout" && !SceneLoader.instance.cam.activeSelf), "Facebook lobby");
+				play.Frames(1);
+				ObjectRefs.MainMenuRefs lobby = ObjectRefs.instance.mainMenuRefs;
+				Assert.Equal("100 10 20 5 1", string.Join(" ", lobby.lbl_coins.text, lobby.lbl_tickets.text, lobby.lbl_keys.text, lobby.lbl_powerplays.text, lobby.lbl_level.text));
 			}
 		}
 

@@ -57,6 +57,7 @@ namespace Game.Tests
 				Assert.Equal((coins + 500).ToString(), ObjectRefs.instance.mainMenuRefs.lbl_coins.text);
 				Assert.Equal("500", ObjectRefs.instance.miniGamesRefs.rewardsValue.text);
 				Assert.True(play.Until(() => PlayerPrefs.GetInt("FreeScratcherCounts") == 2, 3), "a scratcher used");
+				Assert.True(play.Until(() => ObjManager.ToggleMiniGameBtn, 3), "the next card's button");
 				Assert.Equal(MiniGameBtnLabels.ScratchAgain, Defined.Action);
 			}
 		}

@@ -48,7 +48,7 @@ namespace Game.Tests
 	public class RewardTests
 	{
 		[Fact]
-		public void MysteryChestGivesAnUnownedPieceCoinsOrTicketsWhileAKeyIsLeft()
+		public void MysteryChestGivesAnUnownedPieceCoinsTicketsOrPowerUpsWhileAKeyIsLeft()
 		{
 			using (Play play = new Play().PastTutorial())
 			{
@@ -57,7 +57,7 @@ namespace Game.Tests
 				theme.UserProfileOperation(new PointSystem { _mystery_chest = 1 }, null);   // a chest cell daubed
 				PlayerSession.profile = theme._user_profile;   // as the collect before the chest sets it (ThemePlay.cs:447)
 				List<int> unowned = PuzzleManager.instance.GetUnfilledPieces(Round.Room), given = new List<int>();
-				int coins = 0, tickets = 0;
+				int coins = 0, tickets = 0, powerUps = 0;
 				for (int open = 1; open <= 30; open++)
 				{
 					// gives the prize, then stops at RewardAnimator.cs:407: the chest count label is set by the round's end (J15)
@@ -77,6 +77,11 @@ namespace Game.Tests
 						Assert.InRange(ProfileManager.TicketsReward, pt.purchase_ticket, pt.purchase_ticket * 3);
 						Assert.Equal(PlayerSession.getBingoTickets() + ProfileManager.TicketsReward, theme._user_profile.bingoTickets);
 					}
+					else if (ProfileManager.PowerUpReward > 0)
+					{
+						powerUps++;
+						Assert.Equal(PlayerSession.getBingoPowerUps() + ProfileManager.PowerUpReward, theme._user_profile.powerUps);
+					}
 					else
 					{
 						int piece = PuzzleManager.instance.JigsawRewardID;
@@ -85,7 +90,10 @@ namespace Game.Tests
 						given.Add(piece);
 					}
 				}
-				Assert.True(coins > 0 && tickets > 0 && given.Count > 0, coins + " coins, " + tickets + " tickets, " + given.Count + " pieces");
+				Assert.True(coins > 0 && tickets > 0 && powerUps > 0 && given.Count > 0, coins + " coins, " + tickets + " tickets, " + powerUps + " power-ups, " + given.Count + " pieces");
+				// the rooms without a jigsaw deal their cards with a chest of no piece (Messages.cs:697)
+				foreach (SPECIALROOM room in new[] { SPECIALROOM.Reverse_Bingo, SPECIALROOM.BetBingo, SPECIALROOM.TreasureHunt_Bingo })
+					Assert.Empty(PuzzleManager.instance.GetUnfilledPieces(room.ToString()));
 
 				// no key left, as ShowReward would spend them (RewardAnimator.cs:414, 423; it stops at 410 on the scene's
 				// animations even with the chest count set): the chest stays shut
@@ -111,10 +119,15 @@ namespace Game.Tests
 				Assert.Equal(new[] { 1, 1, 1, 1, 1, 1, 1, 1, 0 }, MyPrefs.Load<List<PieceID>>("PieceID")[0].idList);
 				Assert.Equal(100, PlayerSession.getCoins());
 
-				PuzzleManager.instance.ShowPiece(8, Round.Room);
+				// the ninth bought in the shop for 50 coins, as the scene's cost labels say
+				List<UILabel> costs = (List<UILabel>)typeof(Pieces).GetField("costLabels", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(PuzzleManager.instance.selectedPuzzle);
+				costs.AddRange(Enumerable.Range(0, 9).Select(i => new GameObject("Cost" + i).AddComponent<UILabel>()));
+				PuzzleManager.instance.selectedPuzzle.CostList = Enumerable.Repeat(50, 9).ToList();
+				ProfileManager.JigsawPiecesCollected = 8;   // the reward screen's label that the upload reads (LoadFile.cs:383)
+				PuzzleManager.instance.UnlockPiece(new GameObject("Piece9"));
 				PieceID puzzle = MyPrefs.Load<List<PieceID>>("PieceID")[0];
 				Assert.True(puzzle.isCompleted);
-				Assert.Equal(new[] { 1100, 20, 10 }, new[] { PlayerSession.getCoins(), PlayerSession.getBingoTickets(), PlayerSession.getBingoPowerUps() });
+				Assert.Equal(new[] { 1050, 20, 10 }, new[] { PlayerSession.getCoins(), PlayerSession.getBingoTickets(), PlayerSession.getBingoPowerUps() });
 				Assert.Equal("1000", ObjectRefs.instance.jigsawCompleteRefs.lbl_coins.text);
 				Assert.True(Round.Achievements()[(int)AchievementType.Collector].IsAchievementCompleted);
 
