@@ -61,6 +61,8 @@ public sealed partial class StandInServer : IDisposable
     public int WaitSeconds { get; }
     public bool UpdateRequired { get; set; }
     public string Country { get; set; }
+    /// <summary>How long the special deal that each user gets when created runs, in seconds (data.json).</summary>
+    public int SpecialDealSeconds { get; set; }
 
     /// <summary>Maintenance state of the HTTP answer; setting it true pushes serverMaintenace to every session.</summary>
     public bool Maintenance
@@ -83,6 +85,7 @@ public sealed partial class StandInServer : IDisposable
         string dir = Path.GetDirectoryName(typeof(StandInServer).Assembly.Location);
         string file = File.Exists(Path.Combine(dir ?? "", "data.json")) ? Path.Combine(dir, "data.json") : Path.Combine(AppContext.BaseDirectory, "data.json");
         _data = JsonNode.Parse(File.ReadAllText(file), null, new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip }).AsObject();
+        SpecialDealSeconds = Int(_data["special_deal_seconds"]);
         for (int i = 1; i < _rooms.Length; i++) _rooms[i] = new Room { Id = i, Name = RoomNames[i] };
 
         _game = new TcpListener(IPAddress.Loopback, _gamePortWanted);
@@ -163,6 +166,7 @@ public sealed partial class StandInServer : IDisposable
     {
         var o = u.P.DeepClone().AsObject();
         int bonusLeft = u.BonusAt == null ? 0 : Math.Max(0, 86400 - (int)(DateTime.UtcNow - u.BonusAt.Value).TotalSeconds);
+        int dealLeft = Math.Max(0, SpecialDealSeconds - (int)(DateTime.UtcNow - u.Since).TotalSeconds);
         o["id"] = u.Id;
         o["login_token"] = u.Token;
         o["device_id"] = u.DeviceId;
@@ -170,8 +174,8 @@ public sealed partial class StandInServer : IDisposable
         o["is_daily_bonus_collected"] = bonusLeft > 0;
         o["daily_bonus_time_remaining"] = bonusLeft;
         o["next_daily_bonus_time"] = bonusLeft;
-        o["is_special_deal"] = false;
-        o["deal_end_time"] = 0;
+        o["is_special_deal"] = dealLeft > 0;
+        o["deal_end_time"] = dealLeft;
         o["total_iap_made"] = 0;
         o["special_reward_timer"] = 0;
         o["first_fb_sync"] = u.FirstFbSync;

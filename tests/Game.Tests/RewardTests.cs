@@ -196,24 +196,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void SpecialDealOfTheLoginShowsItsTimerUntilItEnds()
+		public void SpecialDealOfTheServerShowsItsTimerUntilItEnds()
 		{
 			using (Play play = new Play())
 			{
-				play.InLobby();   // the stand-in server never offers a deal
-				Assert.False(ObjectRefs.instance.mainMenuRefs.promoBtn.activeSelf);
-				Assert.Equal("00d : 00h : 00m : 00s", ObjectRefs.instance.mainMenuRefs.lbl_SpecialOfferTimeLeft.text);
-
-				// the server's own login answer with a deal of 3 s, handed to the login as its callback would
-				SimpleJson.JsonObject user = (SimpleJson.JsonObject)GameAPI_ResponseHandler.GUEST_DATA["user"];
-				user["is_special_deal"] = true;
-				user["deal_end_time"] = 3;
-				PlayerLoop.Post(() => GameAPI_ResponseHandler.OnGuestSignInAndConnectResponse(GameAPI_ResponseHandler.GUEST_DATA));
-				Assert.True(play.Until(() => ObjectRefs.instance.mainMenuRefs.promoBtn.activeSelf, 5));
-				Assert.True(play.Until(() => ObjectRefs.instance.mainMenuRefs.lbl_SpecialOfferTimeLeft.text == "01 Seconds", 5));
+				play.Server.SpecialDealSeconds = 6;   // data.json's deal, made short
+				play.InLobby();
+				UILabel timeLeft = ObjectRefs.instance.mainMenuRefs.lbl_SpecialOfferTimeLeft;
+				Assert.True(ObjectRefs.instance.mainMenuRefs.promoBtn.activeSelf);
+				Assert.InRange(Defined.SpecialDealTimeRemaining, 2, 6);
+				Assert.True(play.Until(() => timeLeft.text == ScreenHandler.TimeLeftString(Defined.SpecialDealTimeRemaining - 1), 2));
+				Assert.True(play.Until(() => timeLeft.text == "01 Seconds", 6));
 				Assert.Equal("01 Seconds", ObjManager.SpecialOfferMenuRefs.lbl_TimeLeft.text);
 				Assert.True(play.Until(() => !ObjectRefs.instance.mainMenuRefs.promoBtn.activeSelf, 3));
-				Assert.Equal("00d : 00h : 00m : 00s", ObjectRefs.instance.mainMenuRefs.lbl_SpecialOfferTimeLeft.text);
+				Assert.Equal("00d : 00h : 00m : 00s", timeLeft.text);
 			}
 		}
 	}
