@@ -730,15 +730,11 @@ namespace FenlaDex
         {
             List<string> tempStringList = new List<string>();
             tempStringList.AddRange(PuzzleManager.instance.texNames);
-            int number = 1;
             for (int i = 0; i < tempStringList.Count; i++)
             {
-                if ((i + number) == 20 && (i + number) == 22)
-                    number++;
-
-                BingoThemes theme = (BingoThemes)Enum.Parse(typeof(BingoThemes), "THEME" + (i + number));
+                BingoThemes theme = (BingoThemes)Enum.Parse(typeof(BingoThemes), tempStringList[i]);
                 if (PlayerSession.getThemeStatus(theme) == 1)
-                    tempStringList.RemoveAt(i);
+                    tempStringList.RemoveAt(i--);
             }
             return tempStringList;
         }
@@ -773,7 +769,7 @@ namespace FenlaDex
             {
                 if (data == datalist[i])
                 {
-                    datalist.RemoveAt(i);
+                    datalist.RemoveAt(i--);
                 }
             }
 
@@ -1025,7 +1021,7 @@ namespace FenlaDex
 
             int _numberOfMaxLevels = _allAILevelJSONData["Levels"][0].Count;
 
-            int _currentLevelNumber = PlayerSession.getLevels();
+            int _currentLevelNumber = levelNumber;
 
             int _pattern1Value = int.Parse(_allAILevelJSONData["Levels"][0][_numberOfMaxLevels - 2].ToString());
             int _pattern2Value = int.Parse(_allAILevelJSONData["Levels"][0][_numberOfMaxLevels - 1].ToString());

@@ -31,7 +31,7 @@ public class ThemePlayUI
 	{
 		foreach(int val in NumberDisplay.instance._generatedList)
 		{
-			if(val== int.Parse(number))
+			if(val== int.Parse(number) && !display_grid_datas.Contains(val))
             {
 				display_grid_datas.Add(int.Parse(number));
 				break;

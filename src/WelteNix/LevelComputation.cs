@@ -36,10 +36,7 @@ namespace WelteNix
 			
 					int LevelXp = LevelXps + Difference;  // calculating current level xps from difference
 
-					int diff = (Level - levcount);   // (lmaolevel - levelcount) defining upper range by level count
-			
-					if (diff == 0) // when both levels are same 
-							diff = 1;
+					int diff = (Level - levcount + 1);   // (lmaolevel - levelcount + 1) defining upper range by level count: the next level's
 			
 			
 					int UpperXp = diff * LevelXp;   // upperxps
@@ -124,7 +121,7 @@ namespace WelteNix
 					{
 						{ "LastLevelUp", currentlevel.ToString () },
 						{ "CurrentLevelUp", current.ToString () },															
-						{ "TimeTaken",currentlevel.Subtract(current).ToString()}
+						{ "TimeTaken",current.Subtract(currentlevel).ToString()}
 
 					};
 

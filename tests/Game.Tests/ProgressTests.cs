@@ -41,6 +41,10 @@ namespace Game.Tests
 				play.Click("ObjAnimator CollectRewards");
 				Assert.Equal(31, PlayerSession.getLevels());
 				Assert.Equal("31", ObjectRefs.instance.mainMenuRefs.lbl_level.text);
+				// level 31 rises at the next level's 104800 XP, not again at its own 52400
+				theme.UserProfileOperation(ObjManager.gameLogic.pt, null);
+				play.Click("ObjAnimator CollectRewards");
+				Assert.Equal(31, PlayerSession.getLevels());
 			}
 		}
 

@@ -110,6 +110,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ARevealedBallIsCalledOnce()
+		{
+			using (Play play = RoomPlay.InRound())
+			{
+				// Reveal & Daub draws the next ball and marks it on the chart (NumberDisplay.TweenRevealedBalls); the draw
+				// stops after the mark, at NumberDisplay.cs:399 (the scene's empty ball labels).
+				int ball = NumberDisplay.instance._tokenList[0];
+				Assert.NotNull(Record.Exception(() => NumberDisplay.instance.TweenRevealedBalls()));
+				Assert.Single(NumberDisplay.instance._generatedList, n => n == ball);
+				Assert.Contains(ball, ObjManager.gameLogic.theme.themeui.display_grid_datas);   // a daub on it counts
+			}
+		}
+
+		[Fact]
 		public void BuyingPowerUpsTakesCoinsOrAsksForMore()
 		{
 			using (Play play = RoomPlay.InRound())
