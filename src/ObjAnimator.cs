@@ -759,7 +759,7 @@ public class ObjAnimator : MonoBehaviour
             // already covered, so the loop carries on from the pivot's current angle instead of
             // jumping. For example, with from 10, to -43 and the pivot at 0: (0 - (-43)) / (10 -
             // (-43)) = 43/53 ≈ 0.81.
-            tweenFactor = (ObjManager.MainMenuBGRefs.cloud1Pivot.transform.localRotation.eulerAngles.z - toRot.z) / (fromRot.z - toRot.z);
+            tweenFactor = (Mathf.Repeat(ObjManager.MainMenuBGRefs.cloud1Pivot.transform.localRotation.eulerAngles.z + 180f, 360f) - 180f - toRot.z) / (fromRot.z - toRot.z);
             if (!antiClockWise)
             {
                 tweenRot.to = toRot;
@@ -793,7 +793,7 @@ public class ObjAnimator : MonoBehaviour
                 toRot = Vector3.forward * -13;
                 fromRot = Vector3.forward * 40;
             }
-            tweenFactor = (ObjManager.MainMenuBGRefs.cloud2Pivot.transform.localRotation.eulerAngles.z - toRot.z) / (fromRot.z - toRot.z);
+            tweenFactor = (Mathf.Repeat(ObjManager.MainMenuBGRefs.cloud2Pivot.transform.localRotation.eulerAngles.z + 180f, 360f) - 180f - toRot.z) / (fromRot.z - toRot.z);
             if (!antiClockWise)
             {
                 tweenRot.to = toRot;
@@ -824,7 +824,7 @@ public class ObjAnimator : MonoBehaviour
                 toRot = Vector3.forward * -41;
                 fromRot = Vector3.forward * 11;
             }
-            tweenFactor = (ObjManager.MainMenuBGRefs.cloud3Pivot.transform.localRotation.eulerAngles.z - toRot.z) / (fromRot.z - toRot.z);
+            tweenFactor = (Mathf.Repeat(ObjManager.MainMenuBGRefs.cloud3Pivot.transform.localRotation.eulerAngles.z + 180f, 360f) - 180f - toRot.z) / (fromRot.z - toRot.z);
             if (!antiClockWise)
             {
                 tweenRot.to = toRot;
@@ -2809,7 +2809,7 @@ public class ObjAnimator : MonoBehaviour
             tweenScale.enabled = true;
             if (!isActive)
             {
-                ScreenHandler.instance.WaitandToggleObj(btn, isActive, duration + delay);
+                ScreenHandler.instance.StartMyCoroutine(ScreenHandler.instance.WaitandToggleObj(btn, isActive, duration + delay));
             }
             if (del != null)
             {
@@ -3100,7 +3100,7 @@ public class ObjAnimator : MonoBehaviour
             // highlight.
             tweenAlpha.PlayReverse();
             tweenAlpha.ResetToBeginning();
-            tweenAlpha.tweenFactor = 1 - startValue;
+            tweenAlpha.tweenFactor = startValue;
             tweenAlpha.enabled = true;
         }
         /// <summary>
