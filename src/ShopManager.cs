@@ -23,6 +23,7 @@ using TordeRex;
 
 			int cost = int.Parse (Regex.Match (ObjManager.ShopBtns [btnIndex].lbl_cost.text, @"\d+").Value);
 			int reward = int.Parse (ObjManager.ShopBtns [btnIndex].lbl_reward.text);
+			bool isBought = true;
 
 			switch (ObjManager.ShopBtns [btnIndex].rewardType) {
 			case RewardType.Key:
@@ -34,6 +35,7 @@ using TordeRex;
 
 					MyDebug.Log ("Total Keys #######################  " + PlayerSession.getTotalKeys ());
 				} else {
+					isBought = false;
 					ScreenHandler.instance.OpenDialogOnClick (ObjManager.NoticeList.NotEnoughCoins);
 					MyDebug.Log ("No Sufficent Coins to purchase Keys..!!");
 				}
@@ -71,6 +73,7 @@ using TordeRex;
 					ProfileManager.TotalCoins -= cost;
 					PlayerSession.setCoins (ProfileManager.TotalCoins);
 				} else {
+					isBought = false;
 					ScreenHandler.instance.OpenDialogOnClick (ObjManager.NoticeList.NotEnoughCoins);
 					MyDebug.Log ("No Sufficent Coins to purchase PowerUps..!!");
 				}
@@ -81,7 +84,8 @@ using TordeRex;
 				TordeRex.LoadFile.instance.SendUserProfiledata ();
 				break;
 			}
-			AudioManager.instance.PlaySFX (SFXType.ItemPurchased);
+			if (isBought)
+				AudioManager.instance.PlaySFX (SFXType.ItemPurchased);
 		}
 
 		public void BuySpecialOfferItem ()
