@@ -102,6 +102,7 @@ public class ChartDisplay : MonoBehaviour {
                 } else if (index < 75) {
                     _color = _OColor;
                 }
+                tempCell.GetComponent<UISprite>().color = _color;
             }                      
             labels = tempCell.GetComponentsInChildren<UILabel>(true);
             if (labels.Length > 0) {

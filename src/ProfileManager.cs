@@ -1534,7 +1534,7 @@ public class ProfileManager
 			ObjManager.ProfileMenuRefs.lbl_Level.text = value.level + string.Empty;
 			ObjManager.ProfileMenuRefs.lbl_xp.text = value.currentXp + "/" + value.maxXp;
 			PuzzleManager.instance.profilePieceIDs = MyPrefs.LoadObjFromString<List<PieceID>>(value.jigsawData);
-			ObjManager.ProfileMenuRefs.puzzleSlider.value = (float)PuzzleCollected / totalPuzzles;
+			ObjManager.ProfileMenuRefs.puzzleSlider.value = (float)value.jigsawCompleted / totalPuzzles;
 			ObjManager.ProfileMenuRefs.lbl_uniqueId.gameObject.SetActive(value.isFriend ? false : true);
 			string[] xp = ObjManager.ProfileMenuRefs.lbl_xp.text.Split(new char[] { '/' });
 			float level = float.Parse(xp[0]) / float.Parse(xp[1]);

@@ -2482,6 +2482,7 @@ public class ScreenHandler : MonoBehaviour
                     if (tween != null)
                     {
                         cellsToFade.Remove(cells[index]);
+                        _cell_list.Remove(detectedCell);
                         Destroy(tween);
                     }
                     content.color = Color.white;
