@@ -64,7 +64,6 @@ public class Messages : MonoBehaviour
                 Defined.parserType = PARSERTYPE.KeyFoundException;
                 Defined.ClientBugReport_Message = BingoMonitor.josnbingomonitor.LogReport;
                 LoadFile.instance.jsonkeys.Clear();
-                Defined.ERRORSEND = false;
             }
             if(Defined.ERRORSEND)
             {

@@ -231,8 +231,8 @@ public class MyDebug : MonoBehaviour {
 
 				if(isDialog) {
 					ObjManager.ExceptionRefs.lbl_exception.text = "logentry : " + logEntry + " stackTrace" + stackTrace;
-					ObjManager.ExceptionRefs.lbl_log.text = string.Empty;
 					logList.Reverse();
+					ObjManager.ExceptionRefs.lbl_log.text = string.Join("\n", logList.ToArray());
 
 					// show the exception
 					if (IsCheat)
@@ -254,8 +254,8 @@ public class MyDebug : MonoBehaviour {
 					if(isDialog) {
 						isReport = false;
 						ObjManager.ExceptionRefs.lbl_exception.text = "logentry : " + logEntry + " stackTrace" + stackTrace;
-						ObjManager.ExceptionRefs.lbl_log.text = string.Empty;
 						logList.Reverse();
+						ObjManager.ExceptionRefs.lbl_log.text = string.Join("\n", logList.ToArray());
 
 						if(IsCheat)
 						{

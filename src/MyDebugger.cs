@@ -9,7 +9,9 @@ public static class MyDebugger
 
     public static void Tracker(params object[] list)
     {
-        if (list.Length > 0 && list[0].ToString() == "SavedKeys")
+        if (list == null)
+            list = new object[0];
+        if (list.Length > 0 && list[0] != null && list[0].ToString() == "SavedKeys")
             return;
 
 
