@@ -263,7 +263,7 @@ public class GameData : System.IDisposable
 	}
 
 	public void Dispose () {
-		GC.SuppressFinalize (true);
+		GC.SuppressFinalize (this);
 	}
 
 
@@ -681,7 +681,7 @@ public class ServerStats : System.IDisposable
 	}
 
 	public void Dispose () {
-		GC.SuppressFinalize (true);
+		GC.SuppressFinalize (this);
 	}
 
 

@@ -112,6 +112,7 @@ public class ScratchCardController : MonoBehaviour
 	ScratchCardReward _sr;
 	public ScratchCardReward getScratchByLevels()
 	{
+		ScratchCard_json_string = TordeRex.LoadFile.instance.scratchjsonstring;
 		_sr.ScratchCardRewardOperation(ScratchCard_json_string, PlayerSession.getLevels());
 		return _sr;
 	}

@@ -205,7 +205,7 @@ public class DummyScript : MonoBehaviour {
 	}
 
     [ContextMenu("UnLock All Rooms")]
-    public static void UnLockAllRooms() {        
+    public void UnLockAllRooms() {        
         ObjManager.LockedRoomsList.Clear();
     }
 
