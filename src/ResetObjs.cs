@@ -68,6 +68,7 @@ public class ResetObjs {
 		while( objInfoList.Exists( t => t.custom == tag ) ){
 			int i = objInfoList.FindIndex( t => t.custom == tag );
 			GameObject obj = objList[i];
+			if( obj == null ) { objInfoList.RemoveAt(i); objList.RemoveAt(i); continue; }
 			FullReset(obj);
 		}
 	}
@@ -76,6 +77,7 @@ public class ResetObjs {
 		while( objInfoList.Exists( t => t.custom == tag ) ){
 			int i = objInfoList.FindIndex( t => t.custom == tag );
 			GameObject obj = objList[i];
+			if( obj == null ) { objInfoList.RemoveAt(i); objList.RemoveAt(i); continue; }
 			Reset(obj);
 		}
 	}
@@ -84,6 +86,7 @@ public class ResetObjs {
 		while( objInfoList.Exists( t => t.custom == tag ) ){
 			int i = objInfoList.FindIndex( t => t.custom == tag );
 			GameObject obj = objList[i];
+			if( obj == null ) { objInfoList.RemoveAt(i); objList.RemoveAt(i); continue; }
 			if( resetTween ) {
 				UITweener[] twList = obj.GetComponents<UITweener>();
 				if( twList.Length > 0 ) {
