@@ -2317,7 +2317,7 @@ public class ObjAnimator : MonoBehaviour
                 // When patternList has entries, each winning index must be in it. With indices [0,
                 // 2, 4] and patternList [0, 2] the method returns, keeping the indices for the
                 // next call.
-                if(patternList.Count > 0)
+                if(patternList != null && patternList.Count > 0)
                 {
                     foreach (var item in indices)
                     {
@@ -2372,8 +2372,8 @@ public class ObjAnimator : MonoBehaviour
             // Marked as shown only after the highlight has been applied.
             isShowPattern = true;
             // Fewer than nine scratched entries means the win was found early, so the scratch game
-            // ends at once.
-            if(patternList.Count < 9)
+            // ends at once; GameOver's own call passes no list.
+            if(patternList != null && patternList.Count < 9)
             {
                 ScratchCardController.instance.GameOver();
             }

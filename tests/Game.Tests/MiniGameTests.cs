@@ -52,7 +52,14 @@ namespace Game.Tests
 				play.Click("WheelSpin MiniGameButton");   // "Scratch All": stops at once, AutoScratcher.cs:41 walks the scene's empty tile list
 				Assert.Empty(AutoScratcher.instance.scratchedObjs);
 				card.Reward = RewardType.Coin;   // what the nine tiles' symbols decide (SetScratchCards rolls them on the scene's tiles)
+				// The tiles as a scene holds them, three coins among them: the game's end shows the winning three.
+				ObjectRefs.MiniGamesRefs tiles = ObjectRefs.instance.miniGamesRefs;
+				string[] symbols = { "Coin", "Key", "Coin", "Ticket", "Key", "Coin", "Ticket", "PowerUp", "PowerUp" };
+				tiles.scratchPieces = symbols.Select(s => { UISprite tile = new GameObject(s).AddComponent<UISprite>(); tile.spriteName = s; return tile; }).ToArray();
+				tiles.spriteBase = symbols.Select(s => new GameObject("Base").AddComponent<UISprite>()).ToArray();
+				tiles.scratchRays = symbols.Select(s => { GameObject ray = new GameObject("Ray"); ray.transform.parent = new GameObject("Rays").transform; return ray; }).ToArray();
 				card.GameOver();                 // what the ninth scratched tile calls
+				Assert.Equal(new[] { 0, 2, 5 }, Enumerable.Range(0, 9).Where(i => tiles.spriteBase[i].color == Color.red));
 				Assert.Equal(coins + 500, PlayerPrefs.GetInt("TotalCoins"));
 				Assert.Equal((coins + 500).ToString(), ObjectRefs.instance.mainMenuRefs.lbl_coins.text);
 				Assert.Equal("500", ObjectRefs.instance.miniGamesRefs.rewardsValue.text);
