@@ -1056,10 +1056,10 @@ public static class ObjManager {
                     for (int i = DynamicObjs.leaderBoardTabsInGame.Count; i < value; i++) {
                         if(value <= 3) {
                             if(ScreenHandler.instance._deviceType == DeviceType.Phone) {
-                                ObjectRefs.instance.gameScreenRefs.leaderBoardTabTop3InMobile[value].tab.SetActive(true);
+                                ObjectRefs.instance.gameScreenRefs.leaderBoardTabTop3InMobile[i].tab.SetActive(true);
                             }
                             else {
-                                ObjectRefs.instance.gameScreenRefs.leaderBoardTabTop3[value].tab.SetActive(true);
+                                ObjectRefs.instance.gameScreenRefs.leaderBoardTabTop3[i].tab.SetActive(true);
                             }
                         }
                         else {
