@@ -202,7 +202,7 @@ public class ScratchCardController : MonoBehaviour
 			FreeScratcherCounts ++;
 
 			ObjManager.FreeScratcherCount = FreeScratcherCounts.ToString();
-			PlayerSession.setScratcherCount(PlayerSession.getScratcherCount() + FreeScratcherCounts);
+			PlayerSession.setScratcherCount(FreeScratcherCounts);
 		    LoadFile.instance.SendUserProfiledata();
 			break;
 		}

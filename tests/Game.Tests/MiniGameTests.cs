@@ -66,6 +66,12 @@ namespace Game.Tests
 				Assert.True(play.Until(() => PlayerPrefs.GetInt("FreeScratcherCounts") == 2, 3), "a scratcher used");
 				Assert.True(play.Until(() => ObjManager.ToggleMiniGameBtn, 3), "the next card's button");
 				Assert.Equal(MiniGameBtnLabels.ScratchAgain, Defined.Action);
+
+				card.Reward = RewardType.Scratcher;   // the next card wins a scratcher: one more than the two left, kept and sent
+				card.GameOver();
+				Assert.Equal(3, PlayerPrefs.GetInt("FreeScratcherCounts"));
+				Assert.Equal("3", ObjManager.FreeScratcherCount);
+				Assert.True(Round.Told(play, "total_scratch_count", "3"), "the count sent");
 			}
 		}
 	}
