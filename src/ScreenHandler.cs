@@ -1931,6 +1931,7 @@ public class ScreenHandler : MonoBehaviour
     {
         MyDebug.Log("User Buying Cards..!!\nTotal Tickets :: " + ProfileManager.TotalTickets + " || Current Card Cost :: " + (Defined.CURRENT_CARDS_COUNT * GameLogicObject.pt.purchase_ticket));
         int current_cost = Defined.CURRENT_CARDS_COUNT * GameLogicObject.pt.purchase_ticket;
+        bool isWaiting = _currentScreen == UIScreen.Wait;
         if (_currentScreen != UIScreen.Wait && ProfileManager.TotalTickets >= (current_cost))
         {
             instance.ActivateLoadingIndicator_WithoutAnim(true);
@@ -1938,7 +1939,7 @@ public class ScreenHandler : MonoBehaviour
             _currentScreen = UIScreen.Wait;
         }
 
-        if (ProfileManager.TotalTickets >= (current_cost))
+        if (!isWaiting && ProfileManager.TotalTickets >= (current_cost))
         {
             PlayerSession.setBingoTickets(ProfileManager.TotalTickets - current_cost);
             ProfileManager.TotalTickets = PlayerSession.getBingoTickets();

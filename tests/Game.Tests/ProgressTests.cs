@@ -60,6 +60,7 @@ namespace Game.Tests
 
 				MyPrefs.SetInt("UserTotalCardUsed", 10);   // the next login writes the server's total (BingoProfileParser_.cs:366)
 				Defined.CURRENT_CARDS_COUNT = 1;
+				PlayerLoop.Guard(() => ScreenHandler.instance.SetScreen(UIScreen.CardSelection));   // a later round's buy-cards screen (stops at ObjManager.cs:2180)
 				play.Click("Camera BuyCardsOnClick");
 				UserProfile.instance = null;
 				UserProfile.CreateInstance();   // as the next start makes it

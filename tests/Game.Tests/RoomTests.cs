@@ -31,6 +31,8 @@ namespace Game.Tests
 				Assert.Equal(UIScreen.Wait, ScreenHandler.instance._currentScreen);
 				Assert.Equal(8, MyPrefs.GetInt("BingoTickets", 0));
 				Assert.Equal("8", ObjectRefs.instance.mainMenuRefs.lbl_tickets.text);
+				play.Click("Camera BuyCardsOnClick");   // a second tap while the seat is awaited: no second purchase, no charge
+				Assert.Equal(8, MyPrefs.GetInt("BingoTickets", 0));
 				play.Started();
 				// The cards are numbered (Messages.GenerateTicket); showing them stops at Messages.cs:662 (no ticket grids).
 				for (int card = 0; card < 2; card++)
