@@ -627,6 +627,7 @@ public class Messages : MonoBehaviour
                                 _gamelogicscript.theme.UserProfileOperation(cell.ps, qd);
                                 CheckBingo(_gamelogicscript.theme.quad_bingo.FindIndex(t => t == qd) + 1);
                                 GameAPI_ResponseHandler.OnBingoPunchAction();
+                                BingoCompleted();
                                 if (ScreenHandler.instance.GetTheme() != BingoThemes.Daily_Free && ScreenHandler.instance.GetTheme() != BingoThemes.Weekly && ScreenHandler.instance.GetTheme() != BingoThemes.Monthly)
                                 {
                                     UserProfile.instance.userTotalDaubs++;

@@ -126,6 +126,27 @@ namespace Game.Tests
 			}
 		}
 
+		[Fact]
+		public void AutomaticDaubOfAnInstantBingoCellCountsTheBingoAndEndsTheRoundOfOneCard()
+		{
+			using (Play play = RoomPlay.Lobby())
+			{
+				GameObject[] tickets;
+				ThemePlay round = Round(BingoThemes.Statue_of_Liberty_USA, 1, out tickets);
+				ObjectRefs.instance.gameScreenRefs.bingoComplete5x5 = new[] { new GameObject("BingoComplete") };   // the scene's card banner
+				Defined.CURRENT_CARDS_COUNT = 1;
+				ScreenHandler.instance._isGameScreenOn = true;
+				Cell instant = round.quad_bingo[0].bingocells.getCellbyIndex(3);
+				instant.ps.is_bingo_cell = true;   // an instant-bingo power-up on it
+				NumberDisplay.instance._revealList = new List<int> { instant.cell_value };   // its number called
+				Messages.instance.AutomaticDaub();
+				Assert.True(play.Until(() => instant.is_visited, 5), "daubed");
+				Assert.Equal(1, round._user_profile.current_number_of_bingos);
+				Assert.Equal(1, PlayerSession.getTotalBingo());
+				Assert.True(ScreenHandler.instance.IsGameOverByUser);
+			}
+		}
+
 		// The card with the free centre and the given cells daubed, claimed.
 		static bool Match(ThemePlay round, Quad card, PATTERNS pattern, params int[] daubed)
 		{
