@@ -642,6 +642,7 @@ public class RewardAnimator : MonoBehaviour {
                 ResetObjs.Add(go, "RewardCollection");
                 go.SetActive(true);
                 Vector3 pos = go.transform.parent.InverseTransformPoint(levelUpRewards[a].transform.position);
+                if (tweenPos != null) EventDelegate.Remove(tweenPos.onFinished, new EventDelegate(MergeLevelUpRewards));
                 tweenPos = (TweenPosition)go.SetTween(TweenType.TweenPosition, PlayStyle.Once, bottomBarMoveTime, 0, pos, go.transform.localPosition, 100, 100, 1, 0, 
                         AnimCurves.GetCurve(Curve.MergeRewardCurve));
                 EventDelegate.Add(tweenPos.onFinished, MergeLevelUpRewards);
