@@ -661,7 +661,7 @@ public class ProfileManager
 			int seconds = 0;
 			string str = ObjectRefs.instance.tournamentMenuRefs.lbl_TimeLeft [0].text;
 			string[] array1 = System.Text.RegularExpressions.Regex.Split (str, "\\D+");
-			int length = array1.Length;
+			int length = System.Array.FindAll (array1, t => t != string.Empty).Length;
 			foreach (string s in array1) {
 				if (!string.IsNullOrEmpty (s)) {
 					switch (length) {
@@ -726,7 +726,7 @@ public class ProfileManager
 			int seconds = 0;
 			string str = ObjectRefs.instance.miniGamesRefs.Label_DailyBonusTime.text;
 			string[] array1 = System.Text.RegularExpressions.Regex.Split (str, "\\D+");
-			int length = array1.Length;
+			int length = System.Array.FindAll (array1, t => t != string.Empty).Length;
 			foreach (string s in array1) {
 				if (!string.IsNullOrEmpty (s)) {
 					switch (length) {
