@@ -1929,11 +1929,11 @@ public class ObjAnimator : MonoBehaviour
             tweenScale = ObjAnimator.objRefs.shopMenuRefs.jigsawContent.GetComponent<TweenScale>();
             if (tweenScale != null && tweenScale.mTemp != null)
             {
-                tweenScale.mTemp.Remove(new EventDelegate(ResetPuzzle));
+                tweenScale.mTemp.Remove(new EventDelegate(OnPuzzleOpen));
             }
             else if (tweenScale != null && tweenScale.onFinished.Count > 0)
             {
-                tweenScale.RemoveOnFinished(new EventDelegate(ResetPuzzle));
+                tweenScale.RemoveOnFinished(new EventDelegate(OnPuzzleOpen));
             }
         }
 

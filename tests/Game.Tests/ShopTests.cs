@@ -28,5 +28,31 @@ namespace Game.Tests
 				}
 			}
 		}
+
+		/// <summary>J20, the jigsaw tab: a puzzle opened and closed again leaves the jigsaw view shown. The puzzle's tap
+		/// (PuzzleManager.PuzzleOnClick) and the back button (BackBtnOnClick) stop on the scene's empty backgrounds and
+		/// puzzle tiles (PuzzleManager.cs:495, 578) before their next steps, these animations.</summary>
+		[Fact]
+		public void PuzzleOpenedAndClosedLeavesTheJigsawViewShown()
+		{
+			using (Play play = new Play())
+			{
+				play.InLobby();
+				var shop = ObjAnimator.instance.shopMenuAnimator;
+				GameObject tile = new GameObject("PuzzleTile");
+				ObjManager.ShowPuzzleShopMenu = true;
+				shop.PuzzleSelect(tile);
+				Assert.True(play.Until(() => shop.shopAnimState == ShopAnimState.PuzzleOpen, 3), "puzzle open");
+				Assert.False(ObjManager.ShowJigsawShopMenu);
+
+				ObjManager.ShowJigsawShopMenu = true;
+				shop.PuzzleBack(tile);
+				Assert.True(play.Until(() => shop.shopAnimState == ShopAnimState.ResetPuzzle, 3), "puzzle closed");
+				play.Frames(0.2);
+				Assert.Equal(ShopAnimState.ResetPuzzle, shop.shopAnimState);
+				Assert.True(ObjManager.ShowJigsawShopMenu);
+				Assert.False(ObjManager.ShowPuzzleShopMenu);
+			}
+		}
 	}
 }
