@@ -195,6 +195,9 @@ using TordeRex;
 				case "Powerups":
 					tempInAppListbck = ObjManager.ShopBtns.Where (t => t.rewardType == RewardType.PowerUp).ToList ();
 					break;
+				case "Keys":
+					tempInAppListbck = ObjManager.ShopBtns.Where (t => t.rewardType == RewardType.Key).ToList ();
+					break;
 				}
 				res = tempInAppListbck.Aggregate ((x, y) => Mathf.Abs (x.lbl_reward.text.ToNullableInt32 () - item.new_value)
 					< Mathf.Abs (y.lbl_reward.text.ToNullableInt32 () - item.new_value) ? x : y);
