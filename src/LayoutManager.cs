@@ -140,6 +140,10 @@ public class LayoutManager : MonoBehaviour {
 	/// </summary>
 	/// <returns>aspect ratio</returns>
 	public float GetAspectRatio() {
+		// the soft-bar plugin is Android's alone; elsewhere the camera gives the ratio
+		if(Application.platform != RuntimePlatform.Android) {
+			return cam.aspect;
+		}
 		AndroidJavaClass UnityPlayerClass = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject activity = UnityPlayerClass.GetStatic <AndroidJavaObject> ("currentActivity");
 		AndroidJavaClass pluginClass = new AndroidJavaClass ("com.example.softbar.UnityPlay");
