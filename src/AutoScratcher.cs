@@ -67,7 +67,7 @@ public class AutoScratcher : MonoBehaviour {
 			tex.enabled = false;
 			tex.enabled = true;
 			if (count == 1) {
-				AudioManager.instance.StopSFX(SFXType.LevelUnlock);
+				AudioManager.instance.StopSFX(SFXType.ScratchCard);
 			}
 			yield return new WaitForSeconds(waitTime);
 			if (!tex.gameObject.activeInHierarchy) {
