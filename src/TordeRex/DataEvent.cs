@@ -21,7 +21,6 @@ namespace TordeRex
 		/// </summary>
 		public DataEvent()
 		{
-			this._handler += new System.EventHandler(DataEventHandler);
 		}
 		
 		/// <summary>

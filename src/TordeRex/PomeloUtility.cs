@@ -52,10 +52,10 @@ namespace TordeRex
 			
 			try
 			{
+				_bingo_handler = new DataEvent ();
+
 				// initialize pomelo eventcallback
 				_client.request(connectorname,sendMsg, JsonObjectProcess);
-
-				_bingo_handler = new DataEvent ();
 
 				Process ();
 			}
@@ -91,12 +91,14 @@ namespace TordeRex
 		
 		
 		/// <summary>
-		/// Process the responses aftering waiting from the server .
+		/// Process the response once the server has answered; until then it only marks the wait (the answer's callback
+		/// calls it again).
 		/// </summary>
 		public void Process()
 		{
-            while (this._active && this != null) {
+            if (this._active && this != null) {
 				this._process = SERVERPROCESS.WAITING;
+				return;
 			}
 
             if (!string.IsNullOrEmpty(_bingo_handler.getMessage().ToString()))
@@ -137,6 +139,7 @@ namespace TordeRex
 				this._bingo_handler.setMessage(_json);
 				this._process = SERVERPROCESS.RESPONDED;
 				this._active = false;
+				Process();
 		}
 
 		/// <summary>
