@@ -38,7 +38,7 @@ namespace TordeRex
 
 			MyDebug.Log ("Guest Sign in Request after login");
 
-			host = js.GetField ("host").ToString ();
+			host = js.GetField ("host").str;
 			port = js.GetField ("port").ToString ();
 			login_success = bool.Parse (js.GetField ("loginSuccess").ToString ());
 			JSONObject user = js.GetField ("user");
@@ -127,7 +127,7 @@ namespace TordeRex
 
 			MyDebug.Log ("Facebook Sign in Request after login");
 
-			host = js.GetField ("host").ToString ();
+			host = js.GetField ("host").str;
 			port = js.GetField ("port").ToString ();
 			login_success = bool.Parse (js.GetField ("loginSuccess").ToString ());
 			JSONObject user = js.GetField ("user");
@@ -202,8 +202,8 @@ namespace TordeRex
 		{
 			Defined.parserType = PARSERTYPE.RequestAfterLogin_JSON;
 			id = int.Parse(_obj.GetField("id").ToString());
-			first_name = _obj.GetField ("first_name").ToString ();
-			last_name = _obj.GetField ("last_name").ToString ();
+			first_name = _obj.GetField ("first_name").str;
+			last_name = _obj.GetField ("last_name").str;
 			email = _obj.GetField ("email").str;
 			_json = new SimpleJson.JsonObject ();
 			_json.Add ("id", id);
@@ -221,8 +221,8 @@ namespace TordeRex
 			
 			
 			id = int.Parse(js.GetField("id").ToString());
-			first_name = js.GetField ("first_name").ToString ();
-			last_name = js.GetField ("last_name").ToString ();
+			first_name = js.GetField ("first_name").str;
+			last_name = js.GetField ("last_name").str;
 			email = js.GetField ("email").str;
 			_json = new SimpleJson.JsonObject ();
 			_json.Add ("id", id);

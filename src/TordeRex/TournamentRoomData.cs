@@ -256,7 +256,7 @@ namespace TordeRex
 				TimeSpan t = TimeSpan.FromSeconds( Mathf.Abs(remainTime) );
 
 				string s = string.Format("{0:D2} : {1:D2} : {2:D2}", 
-				                         t.Hours, 
+				                         (int)t.TotalHours, 
 				                         t.Minutes,
 				                         t.Seconds);
 				MyDebug.Log ("Time PLay of Tournament :: " + s);
@@ -327,22 +327,25 @@ namespace TordeRex
 				{
 					WWW www = new WWW(leader_image_url);
 					
-					while(!www.isDone)
+					while(!www.isDone || !string.IsNullOrEmpty(www.error))
 					{
 						if(!string.IsNullOrEmpty(www.error))
 						{
+							www.Dispose();
 							isTextureApply =true;
 							yield break;
 						}
 						yield return null;
 					}
 					
-					www.texture.Compress(false);
-					profiletexture = www.texture;
+					Texture2D texture = www.texture;
+					texture.Compress(false);
+					profiletexture = texture;
 					
 					isTextureApply =true;
 					MyDebug.Log("Bytes Downloaded ===> Leaderboard Player "+www.bytesDownloaded);
-					yield return www.texture;
+					www.Dispose();
+					yield return texture;
 				}
 				else
 				{
@@ -379,11 +382,7 @@ namespace TordeRex
 					p.leader_image_url = players_json[i].GetField("image_url").str;
 					players.Add (p);
 				}
-				leaderboardplayers = new System.Collections.Generic.List<LeaderBoardPlayer>();
-				for (int i = 0; i<players.Count; i++) {
-					int rankid = i+1;
-					leaderboardplayers.Add(getPlayerByRank(players,rankid));
-				}
+				leaderboardplayers = new System.Collections.Generic.List<LeaderBoardPlayer>(System.Linq.Enumerable.OrderBy(players, p => p.rank));
 				MyDebug.Log("LeaderBoardPlayer : " + leaderboardplayers.Count);
 				myrank = int.Parse (js.GetField ("my_rank").ToString ());
 				ScreenHandler.instance.isleaderop = false;

@@ -46,6 +46,7 @@ namespace TordeRex
 		public float SmoothStart;
 		public float SpeedMultiplier = 1f;
 		public float SpinTime = 1f;
+		float SpinDuration;
 		public int RewardValue;
 
 		public int StopAngle;
@@ -112,7 +113,7 @@ namespace TordeRex
 
 			if (!IsStopRotation && SmoothStart >= Speed) {
 				IsStopRotation = true;
-				StartCoroutine ("StopRotation", SpinTime);
+				StartCoroutine ("StopRotation", SpinDuration);
 			
 			}
 
@@ -163,7 +164,7 @@ namespace TordeRex
 				FenlaDex.PlayerSession.setWheelSpinCount (FreeSpinCounts);
 				ObjManager.FreeSpinCount = FreeSpinCounts.ToString ();
 				MyDebug.Log ("WheelSpin Started..!!");
-				SpinTime = Random.Range (SpinTime, SpinTime + 1f);
+				SpinDuration = Random.Range (SpinTime, SpinTime + 1f);
 				IsSpin = true;
 				IsStartRotation = true;
 				ObjManager.SetMiniGameMessage = new RewardInfo()

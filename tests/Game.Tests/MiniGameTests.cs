@@ -32,6 +32,7 @@ namespace Game.Tests
 				Assert.Equal(value.ToString(), wheel.lbl_Reward.text);
 				foreach (string key in before.Keys)
 					Assert.Equal(before[key] + (key == won ? value : 0), PlayerPrefs.GetInt(key));
+				Assert.Equal(1f, wheel.SpinTime);   // each spin lasts 1 to 2 s; the spins after it last no longer
 			}
 		}
 

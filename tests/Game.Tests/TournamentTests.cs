@@ -92,6 +92,13 @@ namespace Game.Tests
 				Assert.Equal("40", ObjectRefs.instance.mainMenuRefs.lbl_tickets.text);
 				Assert.Equal(3100, PlayerPrefs.GetInt("TotalCoins"));
 				Assert.Empty(other.Api("GET", "users/" + token + "/my_rank_and_rewards.json", ("room_config_id", "26")).AsObject());
+
+				// A board page that starts at rank 2, with two players tied there, keeps every player in rank order.
+				JsonArray rows = new JsonArray();
+				foreach ((string name, int rank) in new[] { ("Cy", 4), ("Ann", 2), ("Bo", 2) })
+					rows.Add(new JsonObject { ["rank"] = rank, ["full_name"] = name, ["score"] = 0, ["image_url"] = "" });
+				LeaderBoard board = new LeaderBoard(new JsonObject { ["leader_board"] = rows, ["my_rank"] = 4 }.ToJsonString());
+				Assert.Equal(new[] { "2 Ann", "2 Bo", "4 Cy" }, board.leaderboardplayers.Select(p => p.rank + " " + p.name));
 			}
 		}
 
