@@ -675,23 +675,26 @@ namespace TordeRex
             if (!(string.IsNullOrEmpty(image_url)))
             {
                 WWW www = new WWW(image_url);
-                while (!www.isDone)
+                while (!www.isDone || !(string.IsNullOrEmpty(www.error)))
                 {
 
                     if (!(string.IsNullOrEmpty(www.error)))
                     {
+                        www.Dispose();
                         isTextureApply = true;
                         isTextureApplied = true;
                         yield break;
                     }
                     yield return null;
                 }
-                www.texture.Compress(false);
-                profiletexture = www.texture;
+                Texture2D texture = www.texture;
+                texture.Compress(false);
+                profiletexture = texture;
                 isTextureApply = true;
                 isTextureApplied = true;
                 MyDebug.Log("Bytes Downloaded ===> Leaderboard Player " + www.bytesDownloaded);
-                yield return www.texture;
+                www.Dispose();
+                yield return texture;
             }
             else
             {

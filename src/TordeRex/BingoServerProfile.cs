@@ -200,7 +200,8 @@ namespace TordeRex
 						try {
 							var SPD = new BingoProfileGameData (_userInfo_request.response.Text);
 							SPD.SavePlayerPrefsData ();
-						} catch (Exception) {
+						} catch (Exception e) {
+							MyDebug.LogError ("GetUserInfo: " + e.Message);
 						}
 					} else {
 						Debug.LogWarning ("Could not parse 'GetUserInfo' JSON response!");
@@ -1128,6 +1129,8 @@ namespace TordeRex
 			int _lastOverLeveldXp = LoadFile.instance.levels [LoadFile.instance.levels.Count - 1].Xps;
 			int _diffOverLeveldXp = _lastOverLeveldXp - _lastLevelXp + _lastOverLeveldXp;
 			int _levelDiff = (levelnumber - LoadFile.instance.levels.Count);
+			if (_levelDiff == 0)
+				_levelDiff = 1;
 			int _level = _levelDiff * _diffOverLeveldXp;
 			return _level;
 			
