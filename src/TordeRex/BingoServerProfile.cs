@@ -1128,9 +1128,7 @@ namespace TordeRex
 			int _lastLevelXp = LoadFile.instance.levels [LoadFile.instance.levels.Count - 2].Xps;
 			int _lastOverLeveldXp = LoadFile.instance.levels [LoadFile.instance.levels.Count - 1].Xps;
 			int _diffOverLeveldXp = _lastOverLeveldXp - _lastLevelXp + _lastOverLeveldXp;
-			int _levelDiff = (levelnumber - LoadFile.instance.levels.Count);
-			if (_levelDiff == 0)
-				_levelDiff = 1;
+			int _levelDiff = (levelnumber - LoadFile.instance.levels.Count + 1);
 			int _level = _levelDiff * _diffOverLeveldXp;
 			return _level;
 			

@@ -207,8 +207,8 @@ namespace TordeRex
 			email = _obj.GetField ("email").str;
 			_json = new SimpleJson.JsonObject ();
 			_json.Add ("id", id);
-			_json.Add ("first_name", first_name.ToString ());
-			_json.Add ("last_name", last_name.ToString());
+			_json.Add ("first_name", first_name);
+			_json.Add ("last_name", last_name);
 			_json.Add ("email", email);
 			Defined.parserType = PARSERTYPE.NONE;
 		}
@@ -226,8 +226,8 @@ namespace TordeRex
 			email = js.GetField ("email").str;
 			_json = new SimpleJson.JsonObject ();
 			_json.Add ("id", id);
-			_json.Add ("first_name", first_name.ToString ());
-			_json.Add ("last_name", last_name.ToString());
+			_json.Add ("first_name", first_name);
+			_json.Add ("last_name", last_name);
 			_json.Add ("email", email);
 			Defined.parserType = PARSERTYPE.NONE;
 		}
