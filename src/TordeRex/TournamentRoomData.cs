@@ -401,15 +401,6 @@ namespace TordeRex
 		~LeaderBoard(){
 			Dispose ();
 		}
-		LeaderBoardPlayer getPlayerByRank(System.Collections.Generic.List<LeaderBoardPlayer> _leaderboardplayers, int rankid)
-		{
-			for (int i = 0; i<_leaderboardplayers.Count; i++) {
-				if(_leaderboardplayers[i].rank == rankid)
-					return _leaderboardplayers[i];
-			}
-			return null;
-		}
-
 		public void PrintData()
 		{
 			for (int i = 0; i<leaderboardplayers.Count; i++) {
