@@ -850,8 +850,8 @@ public class ObjAnimator : MonoBehaviour
             TweenPosition tweenPos = null;
             TweenAlpha tweenAlpha = null;
             float distance = 0;
-            float distance2 = 0;
-            float distance3 = 0;
+            float span = 0;
+            float startFactor = 0;
             float minDistance = 0;
             float maxDistance = 0;
             int i = 0;
@@ -887,18 +887,18 @@ public class ObjAnimator : MonoBehaviour
                 tweenPos = TweenPosition.Begin(item, rippleMoveDuration, fromPos * maxDistance);
                 tweenPos.from = fromPos * minDistance;
                 tweenPos.style = UITweener.Style.Loop;
-                distance2 = maxDistance - minDistance;
+                span = maxDistance - minDistance;
                 // The starting factor is that distance over the span: 10 / (100 - 50) = 0.2, so
                 // the ripple starts where it already is.
-                distance3 = distance / distance2;
-                tweenPos.tweenFactor = distance3;
+                startFactor = distance / span;
+                tweenPos.tweenFactor = startFactor;
 
                 // The fade uses the same factor and duration, so each ripple's transparency stays
                 // tied to how far out it is on every loop.
                 tweenAlpha = TweenAlpha.Begin(item, rippleMoveDuration, 1);
                 tweenAlpha.from = 0;
                 tweenAlpha.style = UITweener.Style.Loop;
-                tweenAlpha.tweenFactor = distance3;
+                tweenAlpha.tweenFactor = startFactor;
                 tweenAlpha.animationCurve = AnimCurves.GetCurve(Curve.rippleCurve);
                 i++;
             }
