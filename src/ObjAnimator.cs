@@ -1043,33 +1043,33 @@ public class ObjAnimator : MonoBehaviour
             ResetObjs.Add(ObjAnimator.objRefs.buyCardsMenuRefs.buyCardsMenu, "BuyCards");
             buyCardAnimState = BuyCardAnimState.InGamePanels;
 
-            // toPos is the off-screen start, 250 units above the current position with defaults;
+            // fromPos is the off-screen start, 250 units above the current position with defaults;
             // the current position becomes the tween's target.
-            Vector3 toPos = ObjManager.InGameTopPanels.transform.localPosition + Vector3.up * movePanelsTopOffset;
+            Vector3 fromPos = ObjManager.InGameTopPanels.transform.localPosition + Vector3.up * movePanelsTopOffset;
             tweenPos = TweenPosition.Begin(ObjManager.InGameTopPanels, movePanelsTime, ObjManager.InGameTopPanels.transform.localPosition);
             // from is overwritten after Begin so that the tween slides back in from off-screen to
             // where the panel rests now.
-            tweenPos.from = toPos;
+            tweenPos.from = fromPos;
             tweenPos.method = UITweener.Method.EaseIn;
             // The off-screen position is applied at once so that the panel does not show in place
             // for a frame before sliding.
             ObjManager.InGameTopPanels.transform.localPosition = tweenPos.from;
 
-            toPos = ObjManager.InGameLeftPanels.transform.localPosition - Vector3.right * movePanelsLeftOffset;
+            fromPos = ObjManager.InGameLeftPanels.transform.localPosition - Vector3.right * movePanelsLeftOffset;
             tweenPos = TweenPosition.Begin(ObjManager.InGameLeftPanels, movePanelsTime, ObjManager.InGameLeftPanels.transform.localPosition);
-            tweenPos.from = toPos;
+            tweenPos.from = fromPos;
             tweenPos.method = UITweener.Method.EaseIn;
             ObjManager.InGameLeftPanels.transform.localPosition = tweenPos.from;
 
-            toPos = ObjManager.InGameRightPanels.transform.localPosition + Vector3.right * movePanelsRightOffset;
+            fromPos = ObjManager.InGameRightPanels.transform.localPosition + Vector3.right * movePanelsRightOffset;
             tweenPos = TweenPosition.Begin(ObjManager.InGameRightPanels, movePanelsTime, ObjManager.InGameRightPanels.transform.localPosition);
-            tweenPos.from = toPos;
+            tweenPos.from = fromPos;
             tweenPos.method = UITweener.Method.EaseIn;
             ObjManager.InGameRightPanels.transform.localPosition = tweenPos.from;
 
-            toPos = ObjAnimator.objRefs.buyCardsMenuRefs.buyCardsMenu.transform.localPosition - Vector3.up * movePanelsBottomOffset;
+            fromPos = ObjAnimator.objRefs.buyCardsMenuRefs.buyCardsMenu.transform.localPosition - Vector3.up * movePanelsBottomOffset;
             tweenPos = TweenPosition.Begin(ObjAnimator.objRefs.buyCardsMenuRefs.buyCardsMenu, movePanelsTime, ObjAnimator.objRefs.buyCardsMenuRefs.buyCardsMenu.transform.localPosition);
-            tweenPos.from = toPos;
+            tweenPos.from = fromPos;
             tweenPos.method = UITweener.Method.EaseIn;
             ObjAnimator.objRefs.buyCardsMenuRefs.buyCardsMenu.transform.localPosition = tweenPos.from;
             // All four slides share movePanelsTime and start together, so waiting only on the buy
