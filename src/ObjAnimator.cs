@@ -1727,8 +1727,8 @@ public class ObjAnimator : MonoBehaviour
         /// </summary>
         public void SetThemeData(GameObject obj)
         {
-            int count = ObjManager.GetThemeData.FindIndex(t => t.theme == obj);
-            go = ObjManager.GetThemeData[count];
+            int index = ObjManager.GetThemeData.FindIndex(t => t.theme == obj);
+            go = ObjManager.GetThemeData[index];
         }
 
         public void FlipTheme()
