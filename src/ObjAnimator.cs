@@ -2106,7 +2106,7 @@ public class ObjAnimator : MonoBehaviour
             }
             jigsawCompleteAnimState = JigsawCompleteAnimState.MoveRewards;
             ObjAnimator.objRefs.jigsawCompleteRefs.jigsawCompleteBase.SetActive(false);
-            List<GameObject> ticks = new List<GameObject>();
+            List<GameObject> targets = new List<GameObject>();
             Vector3 toPos;
 
             float targetOffset = 0;
@@ -2115,31 +2115,31 @@ public class ObjAnimator : MonoBehaviour
             // are used, and their targets are shifted right by leftOffset.
             if (ObjAnimator.objRefs.shopMenuRefs.shopMenu.activeSelf)
             {
-                ticks.Add(ObjAnimator.objRefs.shopMenuRefs.totalCoinsBar);
-                ticks.Add(ObjAnimator.objRefs.shopMenuRefs.totalTicketsBar);
-                ticks.Add(ObjAnimator.objRefs.shopMenuRefs.powerupsLeftBar);
+                targets.Add(ObjAnimator.objRefs.shopMenuRefs.totalCoinsBar);
+                targets.Add(ObjAnimator.objRefs.shopMenuRefs.totalTicketsBar);
+                targets.Add(ObjAnimator.objRefs.shopMenuRefs.powerupsLeftBar);
             }
             else if (ObjAnimator.objRefs.mainMenuRefs.titleBar.activeInHierarchy)
             {
-                ticks.Add(ObjAnimator.objRefs.mainMenuRefs.coinBar);
-                ticks.Add(ObjAnimator.objRefs.mainMenuRefs.ticketsBar);
-                ticks.Add(ObjAnimator.objRefs.mainMenuRefs.powerplayBar);
+                targets.Add(ObjAnimator.objRefs.mainMenuRefs.coinBar);
+                targets.Add(ObjAnimator.objRefs.mainMenuRefs.ticketsBar);
+                targets.Add(ObjAnimator.objRefs.mainMenuRefs.powerplayBar);
                 // For example, a target at local x = -200 with leftOffset 112 gives x = -88.
                 targetOffset = leftOffset;
             }
 
             // The move runs only when three targets were found, one per reward bar; otherwise the
             // bars stay where they are.
-            if (ticks.Count == 3)
+            if (targets.Count == 3)
             {
                 // Each target's world position is turned into the reward bar's parent space, so
                 // the tween moves the bar over its total.
-                toPos = ObjAnimator.objRefs.jigsawCompleteRefs.coinsBar.transform.parent.InverseTransformPoint(ticks[0].transform.position) + Vector3.right * targetOffset;
+                toPos = ObjAnimator.objRefs.jigsawCompleteRefs.coinsBar.transform.parent.InverseTransformPoint(targets[0].transform.position) + Vector3.right * targetOffset;
                 tweenPos = TweenPosition.Begin(ObjAnimator.objRefs.jigsawCompleteRefs.coinsBar, rewardMoveTime, toPos);
 
-                toPos = ObjAnimator.objRefs.jigsawCompleteRefs.ticketBar.transform.parent.InverseTransformPoint(ticks[1].transform.position) + Vector3.right * targetOffset;
+                toPos = ObjAnimator.objRefs.jigsawCompleteRefs.ticketBar.transform.parent.InverseTransformPoint(targets[1].transform.position) + Vector3.right * targetOffset;
                 tweenPos = TweenPosition.Begin(ObjAnimator.objRefs.jigsawCompleteRefs.ticketBar, rewardMoveTime, toPos);
-                toPos = ObjAnimator.objRefs.jigsawCompleteRefs.powerplayBar.transform.parent.InverseTransformPoint(ticks[2].transform.position) + Vector3.right * targetOffset;
+                toPos = ObjAnimator.objRefs.jigsawCompleteRefs.powerplayBar.transform.parent.InverseTransformPoint(targets[2].transform.position) + Vector3.right * targetOffset;
                 tweenPos = TweenPosition.Begin(ObjAnimator.objRefs.jigsawCompleteRefs.powerplayBar, rewardMoveTime, toPos);
                 EventDelegate del = new EventDelegate(FadeRewards);
 
