@@ -2115,11 +2115,11 @@ public class ScreenHandler : MonoBehaviour
         string text = string.Empty;
 
         int d = (int)(value / 86400f);
-        int a = (int)(value % (24 * 60 * 60));
+        int a = value % (24 * 60 * 60);
         int h = (int)(a / 3600f);
-        a = (int)(a % 3600);
+        a = a % 3600;
         int m = (int)(a / 60f);
-        int s = (int)(a % 60);
+        int s = a % 60;
         if (d > 0)
         {
             text = (d < 10 ? "0" : string.Empty) + d + "d : " + (h < 10 ? "0" : string.Empty) + h + "h : " + (m < 10 ? "0" : string.Empty) + m + "m : " + (s < 10 ? "0" : string.Empty) + s+"s";
