@@ -850,8 +850,8 @@ public class ObjAnimator : MonoBehaviour
             TweenPosition tweenPos = null;
             TweenAlpha tweenAlpha = null;
             float distance = 0;
-            float distance2 = 0;
-            float distance3 = 0;
+            float span = 0;
+            float startFactor = 0;
             float minDistance = 0;
             float maxDistance = 0;
             int i = 0;
@@ -887,18 +887,18 @@ public class ObjAnimator : MonoBehaviour
                 tweenPos = TweenPosition.Begin(item, rippleMoveDuration, fromPos * maxDistance);
                 tweenPos.from = fromPos * minDistance;
                 tweenPos.style = UITweener.Style.Loop;
-                distance2 = maxDistance - minDistance;
+                span = maxDistance - minDistance;
                 // The starting factor is that distance over the span: 10 / (100 - 50) = 0.2, so
                 // the ripple starts where it already is.
-                distance3 = distance / distance2;
-                tweenPos.tweenFactor = distance3;
+                startFactor = distance / span;
+                tweenPos.tweenFactor = startFactor;
 
                 // The fade uses the same factor and duration, so each ripple's transparency stays
                 // tied to how far out it is on every loop.
                 tweenAlpha = TweenAlpha.Begin(item, rippleMoveDuration, 1);
                 tweenAlpha.from = 0;
                 tweenAlpha.style = UITweener.Style.Loop;
-                tweenAlpha.tweenFactor = distance3;
+                tweenAlpha.tweenFactor = startFactor;
                 tweenAlpha.animationCurve = AnimCurves.GetCurve(Curve.rippleCurve);
                 i++;
             }
@@ -1043,33 +1043,33 @@ public class ObjAnimator : MonoBehaviour
             ResetObjs.Add(ObjAnimator.objRefs.buyCardsMenuRefs.buyCardsMenu, "BuyCards");
             buyCardAnimState = BuyCardAnimState.InGamePanels;
 
-            // toPos is the off-screen start, 250 units above the current position with defaults;
+            // fromPos is the off-screen start, 250 units above the current position with defaults;
             // the current position becomes the tween's target.
-            Vector3 toPos = ObjManager.InGameTopPanels.transform.localPosition + Vector3.up * movePanelsTopOffset;
+            Vector3 fromPos = ObjManager.InGameTopPanels.transform.localPosition + Vector3.up * movePanelsTopOffset;
             tweenPos = TweenPosition.Begin(ObjManager.InGameTopPanels, movePanelsTime, ObjManager.InGameTopPanels.transform.localPosition);
             // from is overwritten after Begin so that the tween slides back in from off-screen to
             // where the panel rests now.
-            tweenPos.from = toPos;
+            tweenPos.from = fromPos;
             tweenPos.method = UITweener.Method.EaseIn;
             // The off-screen position is applied at once so that the panel does not show in place
             // for a frame before sliding.
             ObjManager.InGameTopPanels.transform.localPosition = tweenPos.from;
 
-            toPos = ObjManager.InGameLeftPanels.transform.localPosition - Vector3.right * movePanelsLeftOffset;
+            fromPos = ObjManager.InGameLeftPanels.transform.localPosition - Vector3.right * movePanelsLeftOffset;
             tweenPos = TweenPosition.Begin(ObjManager.InGameLeftPanels, movePanelsTime, ObjManager.InGameLeftPanels.transform.localPosition);
-            tweenPos.from = toPos;
+            tweenPos.from = fromPos;
             tweenPos.method = UITweener.Method.EaseIn;
             ObjManager.InGameLeftPanels.transform.localPosition = tweenPos.from;
 
-            toPos = ObjManager.InGameRightPanels.transform.localPosition + Vector3.right * movePanelsRightOffset;
+            fromPos = ObjManager.InGameRightPanels.transform.localPosition + Vector3.right * movePanelsRightOffset;
             tweenPos = TweenPosition.Begin(ObjManager.InGameRightPanels, movePanelsTime, ObjManager.InGameRightPanels.transform.localPosition);
-            tweenPos.from = toPos;
+            tweenPos.from = fromPos;
             tweenPos.method = UITweener.Method.EaseIn;
             ObjManager.InGameRightPanels.transform.localPosition = tweenPos.from;
 
-            toPos = ObjAnimator.objRefs.buyCardsMenuRefs.buyCardsMenu.transform.localPosition - Vector3.up * movePanelsBottomOffset;
+            fromPos = ObjAnimator.objRefs.buyCardsMenuRefs.buyCardsMenu.transform.localPosition - Vector3.up * movePanelsBottomOffset;
             tweenPos = TweenPosition.Begin(ObjAnimator.objRefs.buyCardsMenuRefs.buyCardsMenu, movePanelsTime, ObjAnimator.objRefs.buyCardsMenuRefs.buyCardsMenu.transform.localPosition);
-            tweenPos.from = toPos;
+            tweenPos.from = fromPos;
             tweenPos.method = UITweener.Method.EaseIn;
             ObjAnimator.objRefs.buyCardsMenuRefs.buyCardsMenu.transform.localPosition = tweenPos.from;
             // All four slides share movePanelsTime and start together, so waiting only on the buy
@@ -1727,8 +1727,8 @@ public class ObjAnimator : MonoBehaviour
         /// </summary>
         public void SetThemeData(GameObject obj)
         {
-            int count = ObjManager.GetThemeData.FindIndex(t => t.theme == obj);
-            go = ObjManager.GetThemeData[count];
+            int index = ObjManager.GetThemeData.FindIndex(t => t.theme == obj);
+            go = ObjManager.GetThemeData[index];
         }
 
         public void FlipTheme()
@@ -2106,7 +2106,7 @@ public class ObjAnimator : MonoBehaviour
             }
             jigsawCompleteAnimState = JigsawCompleteAnimState.MoveRewards;
             ObjAnimator.objRefs.jigsawCompleteRefs.jigsawCompleteBase.SetActive(false);
-            List<GameObject> ticks = new List<GameObject>();
+            List<GameObject> targets = new List<GameObject>();
             Vector3 toPos;
 
             float targetOffset = 0;
@@ -2115,31 +2115,31 @@ public class ObjAnimator : MonoBehaviour
             // are used, and their targets are shifted right by leftOffset.
             if (ObjAnimator.objRefs.shopMenuRefs.shopMenu.activeSelf)
             {
-                ticks.Add(ObjAnimator.objRefs.shopMenuRefs.totalCoinsBar);
-                ticks.Add(ObjAnimator.objRefs.shopMenuRefs.totalTicketsBar);
-                ticks.Add(ObjAnimator.objRefs.shopMenuRefs.powerupsLeftBar);
+                targets.Add(ObjAnimator.objRefs.shopMenuRefs.totalCoinsBar);
+                targets.Add(ObjAnimator.objRefs.shopMenuRefs.totalTicketsBar);
+                targets.Add(ObjAnimator.objRefs.shopMenuRefs.powerupsLeftBar);
             }
             else if (ObjAnimator.objRefs.mainMenuRefs.titleBar.activeInHierarchy)
             {
-                ticks.Add(ObjAnimator.objRefs.mainMenuRefs.coinBar);
-                ticks.Add(ObjAnimator.objRefs.mainMenuRefs.ticketsBar);
-                ticks.Add(ObjAnimator.objRefs.mainMenuRefs.powerplayBar);
+                targets.Add(ObjAnimator.objRefs.mainMenuRefs.coinBar);
+                targets.Add(ObjAnimator.objRefs.mainMenuRefs.ticketsBar);
+                targets.Add(ObjAnimator.objRefs.mainMenuRefs.powerplayBar);
                 // For example, a target at local x = -200 with leftOffset 112 gives x = -88.
                 targetOffset = leftOffset;
             }
 
             // The move runs only when three targets were found, one per reward bar; otherwise the
             // bars stay where they are.
-            if (ticks.Count == 3)
+            if (targets.Count == 3)
             {
                 // Each target's world position is turned into the reward bar's parent space, so
                 // the tween moves the bar over its total.
-                toPos = ObjAnimator.objRefs.jigsawCompleteRefs.coinsBar.transform.parent.InverseTransformPoint(ticks[0].transform.position) + Vector3.right * targetOffset;
+                toPos = ObjAnimator.objRefs.jigsawCompleteRefs.coinsBar.transform.parent.InverseTransformPoint(targets[0].transform.position) + Vector3.right * targetOffset;
                 tweenPos = TweenPosition.Begin(ObjAnimator.objRefs.jigsawCompleteRefs.coinsBar, rewardMoveTime, toPos);
 
-                toPos = ObjAnimator.objRefs.jigsawCompleteRefs.ticketBar.transform.parent.InverseTransformPoint(ticks[1].transform.position) + Vector3.right * targetOffset;
+                toPos = ObjAnimator.objRefs.jigsawCompleteRefs.ticketBar.transform.parent.InverseTransformPoint(targets[1].transform.position) + Vector3.right * targetOffset;
                 tweenPos = TweenPosition.Begin(ObjAnimator.objRefs.jigsawCompleteRefs.ticketBar, rewardMoveTime, toPos);
-                toPos = ObjAnimator.objRefs.jigsawCompleteRefs.powerplayBar.transform.parent.InverseTransformPoint(ticks[2].transform.position) + Vector3.right * targetOffset;
+                toPos = ObjAnimator.objRefs.jigsawCompleteRefs.powerplayBar.transform.parent.InverseTransformPoint(targets[2].transform.position) + Vector3.right * targetOffset;
                 tweenPos = TweenPosition.Begin(ObjAnimator.objRefs.jigsawCompleteRefs.powerplayBar, rewardMoveTime, toPos);
                 EventDelegate del = new EventDelegate(FadeRewards);
 
