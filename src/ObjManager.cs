@@ -1597,7 +1597,7 @@ public static class ObjManager {
             ObjectRefs.instance.mainMenuRefs.bottomBar.SetActive(!value);
             PinnedImage.mainTexture = BackGroundTex.Where(t => t.name == Defined.roomname).ToArray()[0];
             ThemeRotator.instance.SetUVs(PinnedImage);
-            if ((int)ScreenHandler.instance._deviceType == 0) {
+            if (ScreenHandler.instance._deviceType == DeviceType.Phone) {
                 ShowLeaderboardInMobile = !value;
             }
             ShowBingoPanel3x3 = !value;
@@ -1626,7 +1626,7 @@ public static class ObjManager {
                     tp.enabled = false;
                 }
                 ticket.info.SetActive(value);
-                if((int)ScreenHandler.instance._deviceType == 0) {
+                if(ScreenHandler.instance._deviceType == DeviceType.Phone) {
                     ObjectRefs.instance.buyCardsMenuRefs.bottom.SetActive(!value);
                     if(ticket.chanceMobile != null) {
                         ticket.chanceMobile.SetActive(value);
@@ -2276,7 +2276,7 @@ public static class ObjManager {
                 TicketGrid3x3.transform.localScale = handler.cardOriginalScale3x3 * handler.cardScaleFactor3x3 * centerWidth;
             }
             else if (value == 1) {
-                if ((int)handler._deviceType == 0) {
+                if (handler._deviceType == DeviceType.Phone) {
                     handler.tickets[0].transform.localPosition = Vector3.Lerp(handler.tickets[0].transform.localPosition, handler.tickets[1].transform.localPosition, 0.5f);
                 }
                 else {
