@@ -576,7 +576,7 @@ public class Messages : MonoBehaviour
         {
             CheckDaubList.AddRange(NumberDisplay.instance._revealList);
         }
-        if (ChartDisplay.instance._numbers.Count < 6 && Defined.CurrentNormalRoom != 0)
+        if (ChartDisplay.instance._numbers.Count < 6 && Defined.CurrentNormalRoom != NORMALROOM.none)
         {
             CheckDaubList.AddRange(ChartDisplay.instance._numbers);
             yield return new WaitForSeconds(1f);
