@@ -1446,8 +1446,7 @@ public class Messages : MonoBehaviour
     public string TimeRemainingCountdown(int remainTime)
     {
         TimeSpan t = TimeSpan.FromSeconds(Mathf.Abs(remainTime));
-        string answer = string.Format("{0:D2} : {1:D2} : {2:D2}", t.Hours, t.Minutes, t.Seconds);
-        return answer;
+        return string.Format("{0:D2} : {1:D2} : {2:D2}", t.Hours, t.Minutes, t.Seconds);
     }
     
     public void ReloadUserProfile()
