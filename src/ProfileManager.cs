@@ -686,11 +686,11 @@ public class ProfileManager
 		}
 		set 
 		{
-			int days = (int)((value / (24 * 3600)));
-			int hours = (int)((value % (24 * 3600)) / 3600);
-			value = (int)(value % (24 * 3600));
-            int minutes = (int)((value % 3600) / 60);
-            int seconds = (int)(value % 60);
+			int days = value / (24 * 3600);
+			int hours = (value % (24 * 3600)) / 3600;
+			value = value % (24 * 3600);
+            int minutes = (value % 3600) / 60;
+            int seconds = value % 60;
 		
 			if (days > 0) {
 				foreach (UILabel label in ObjectRefs.instance.tournamentMenuRefs.lbl_TimeLeft) {
@@ -751,11 +751,11 @@ public class ProfileManager
 		}
 		set 
 		{
-			int days = (int)((value / (24 * 3600)));
-			int hours = (int)((value % (24 * 3600)) / 3600);
-			value = (int)(value % (24 * 3600));
-            int minutes = (int)((value % 3600) / 60);
-            int seconds = (int)(value % 60);
+			int days = value / (24 * 3600);
+			int hours = (value % (24 * 3600)) / 3600;
+			value = value % (24 * 3600);
+            int minutes = (value % 3600) / 60;
+            int seconds = value % 60;
 			if (days > 0) {
 				ObjectRefs.instance.miniGamesRefs.Label_DailyBonusTimeAtMainMenu.text = (days < 10 ? "0" : string.Empty) + days + "d : " + (hours < 10 ? "0" : string.Empty) + hours + "h : " + (minutes < 10 ? "0" : string.Empty) + minutes + "m : " + (seconds < 10 ? "0" : string.Empty) + seconds + "s";
 				ObjectRefs.instance.miniGamesRefs.Label_DailyBonusTime.text = ObjectRefs.instance.miniGamesRefs.Label_DailyBonusTime.text = ObjectRefs.instance.miniGamesRefs.Label_DailyBonusTimeAtMainMenu.text;
