@@ -842,8 +842,7 @@ public class ProfileManager
 				lblArr = ObjectRefs.instance.gameScreenRefs.lbl_FreezeTime5x5Tab;
 			}
 			string[] str = lblArr [0].text.Split (new char[]{ ':' });
-			int Time = int.Parse (str [0]) * 60 + int.Parse (str [1]);
-			return Time; 
+			return int.Parse (str [0]) * 60 + int.Parse (str [1]);
 		}
 		set 
 		{ 
@@ -894,8 +893,7 @@ public class ProfileManager
 				lblArr = ObjectRefs.instance.gameScreenRefs.lbl_FreezeTime5x5Tab;
 			}
 			string[] str = lblArr [1].text.Split (new char[]{ ':' });
-			int Time = int.Parse (str [0]) * 60 + int.Parse (str [1]);
-			return Time; 
+			return int.Parse (str [0]) * 60 + int.Parse (str [1]);
 		}
 		set 
 		{ 
@@ -946,8 +944,7 @@ public class ProfileManager
 				lblArr = ObjectRefs.instance.gameScreenRefs.lbl_FreezeTime5x5Tab;
 			}
 			string[] str = lblArr [2].text.Split (new char[]{ ':' });
-			int Time = int.Parse (str [0]) * 60 + int.Parse (str [1]);
-			return Time; 
+			return int.Parse (str [0]) * 60 + int.Parse (str [1]);
 		}
 		set 
 		{ 
@@ -999,8 +996,7 @@ public class ProfileManager
 				lblArr = ObjectRefs.instance.gameScreenRefs.lbl_FreezeTime5x5Tab;
 			}
 			string[] str = lblArr [3].text.Split (new char[]{ ':' });
-			int Time = int.Parse (str [0]) * 60 + int.Parse (str [1]);
-			return Time; 
+			return int.Parse (str [0]) * 60 + int.Parse (str [1]);
 		}
 		set 
 		{ 
@@ -1335,8 +1331,7 @@ public class ProfileManager
 		get 
 		{ 
 			string[] str = ObjectRefs.instance.gameScreenRefs.lbl_timeLeft[0].text.Split (new char[]{ ':' });
-			int Time = int.Parse (str [0]) * 60 + int.Parse (str [1]);
-			return Time; 
+			return int.Parse (str [0]) * 60 + int.Parse (str [1]);
 		}
 		set 
 		{
