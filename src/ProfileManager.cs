@@ -85,13 +85,13 @@ public class ProfileManager
 						Defined.IsNewRoomUnlocked = true;
 						ObjManager.LockedRoomsList.Remove (roomname);
 						
-						int unlockedPiece = 0;
+						int lockedPiece = 0;
 						foreach (string name in PuzzleManager.instance.texNames) {
 							if (ObjManager.LockedRoomsList.Contains (name)) {
-								unlockedPiece ++;
+								lockedPiece ++;
 							}
 						}
-						int jigsawPieceCollected = PuzzleManager.instance.texNames.Count - unlockedPiece;
+						int jigsawPieceCollected = PuzzleManager.instance.texNames.Count - lockedPiece;
 						Defined.lastRoomUnlocked = roomname;
 					}
 				}
