@@ -85,13 +85,13 @@ public class ProfileManager
 						Defined.IsNewRoomUnlocked = true;
 						ObjManager.LockedRoomsList.Remove (roomname);
 						
-						int unlockedPiece = 0;
+						int lockedPiece = 0;
 						foreach (string name in PuzzleManager.instance.texNames) {
 							if (ObjManager.LockedRoomsList.Contains (name)) {
-								unlockedPiece ++;
+								lockedPiece ++;
 							}
 						}
-						int jigsawPieceCollected = PuzzleManager.instance.texNames.Count - unlockedPiece;
+						int jigsawPieceCollected = PuzzleManager.instance.texNames.Count - lockedPiece;
 						Defined.lastRoomUnlocked = roomname;
 					}
 				}
@@ -686,11 +686,11 @@ public class ProfileManager
 		}
 		set 
 		{
-			int days = (int)((value / (24 * 3600)));
-			int hours = (int)((value % (24 * 3600)) / 3600);
-			value = (int)(value % (24 * 3600));
-            int minutes = (int)((value % 3600) / 60);
-            int seconds = (int)(value % 60);
+			int days = value / (24 * 3600);
+			int hours = (value % (24 * 3600)) / 3600;
+			value = value % (24 * 3600);
+            int minutes = (value % 3600) / 60;
+            int seconds = value % 60;
 		
 			if (days > 0) {
 				foreach (UILabel label in ObjectRefs.instance.tournamentMenuRefs.lbl_TimeLeft) {
@@ -751,11 +751,11 @@ public class ProfileManager
 		}
 		set 
 		{
-			int days = (int)((value / (24 * 3600)));
-			int hours = (int)((value % (24 * 3600)) / 3600);
-			value = (int)(value % (24 * 3600));
-            int minutes = (int)((value % 3600) / 60);
-            int seconds = (int)(value % 60);
+			int days = value / (24 * 3600);
+			int hours = (value % (24 * 3600)) / 3600;
+			value = value % (24 * 3600);
+            int minutes = (value % 3600) / 60;
+            int seconds = value % 60;
 			if (days > 0) {
 				ObjectRefs.instance.miniGamesRefs.Label_DailyBonusTimeAtMainMenu.text = (days < 10 ? "0" : string.Empty) + days + "d : " + (hours < 10 ? "0" : string.Empty) + hours + "h : " + (minutes < 10 ? "0" : string.Empty) + minutes + "m : " + (seconds < 10 ? "0" : string.Empty) + seconds + "s";
 				ObjectRefs.instance.miniGamesRefs.Label_DailyBonusTime.text = ObjectRefs.instance.miniGamesRefs.Label_DailyBonusTime.text = ObjectRefs.instance.miniGamesRefs.Label_DailyBonusTimeAtMainMenu.text;
@@ -842,8 +842,7 @@ public class ProfileManager
 				lblArr = ObjectRefs.instance.gameScreenRefs.lbl_FreezeTime5x5Tab;
 			}
 			string[] str = lblArr [0].text.Split (new char[]{ ':' });
-			int Time = int.Parse (str [0]) * 60 + int.Parse (str [1]);
-			return Time; 
+			return int.Parse (str [0]) * 60 + int.Parse (str [1]);
 		}
 		set 
 		{ 
@@ -894,8 +893,7 @@ public class ProfileManager
 				lblArr = ObjectRefs.instance.gameScreenRefs.lbl_FreezeTime5x5Tab;
 			}
 			string[] str = lblArr [1].text.Split (new char[]{ ':' });
-			int Time = int.Parse (str [0]) * 60 + int.Parse (str [1]);
-			return Time; 
+			return int.Parse (str [0]) * 60 + int.Parse (str [1]);
 		}
 		set 
 		{ 
@@ -946,8 +944,7 @@ public class ProfileManager
 				lblArr = ObjectRefs.instance.gameScreenRefs.lbl_FreezeTime5x5Tab;
 			}
 			string[] str = lblArr [2].text.Split (new char[]{ ':' });
-			int Time = int.Parse (str [0]) * 60 + int.Parse (str [1]);
-			return Time; 
+			return int.Parse (str [0]) * 60 + int.Parse (str [1]);
 		}
 		set 
 		{ 
@@ -999,8 +996,7 @@ public class ProfileManager
 				lblArr = ObjectRefs.instance.gameScreenRefs.lbl_FreezeTime5x5Tab;
 			}
 			string[] str = lblArr [3].text.Split (new char[]{ ':' });
-			int Time = int.Parse (str [0]) * 60 + int.Parse (str [1]);
-			return Time; 
+			return int.Parse (str [0]) * 60 + int.Parse (str [1]);
 		}
 		set 
 		{ 
@@ -1335,8 +1331,7 @@ public class ProfileManager
 		get 
 		{ 
 			string[] str = ObjectRefs.instance.gameScreenRefs.lbl_timeLeft[0].text.Split (new char[]{ ':' });
-			int Time = int.Parse (str [0]) * 60 + int.Parse (str [1]);
-			return Time; 
+			return int.Parse (str [0]) * 60 + int.Parse (str [1]);
 		}
 		set 
 		{
