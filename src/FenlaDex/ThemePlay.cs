@@ -239,7 +239,7 @@ namespace FenlaDex
 				}
 				
 				//Intialize Cell and 
-				RemoveCellNeighbours(qd,12);
+				RemoveCellNeighbours(qd,BingoImp.FREE_CELL);
 				
 				//intialize powerplays in the card.
 				qd.powerups = new PowerPlays(qd);
@@ -283,7 +283,7 @@ namespace FenlaDex
 
 			
 				//Intialize Cell and 
-				RemoveCellNeighbours(quad_bingo[i],4);
+				RemoveCellNeighbours(quad_bingo[i],BingoTriCard.FREE_CELL);
 				
 				//intialize powerplays in the card.
 				qd.powerups = new PowerPlays(qd);
