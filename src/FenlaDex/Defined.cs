@@ -746,8 +746,7 @@ namespace FenlaDex
             List<int> _root = new List<int>();
             JSONObject _json1 = _json["Level_Reward"][0];
             JSONObject _json2 = _json1.GetField(currentlevel.ToString());
-            int losedata = int.Parse(_json2.GetField("Card_Available").ToString());
-            return losedata;
+            return int.Parse(_json2.GetField("Card_Available").ToString());
         }
 
 
