@@ -114,14 +114,14 @@ namespace WelteNix
 
 					AchievementManager.instance.SetAchievementAsCompleted (AchievementType.Level_Up);  // Level uP , Achievement For LEVEL up 
 
-					System.DateTime currentlevel = current.Subtract (System.TimeSpan.FromSeconds (MyPrefs.GetInt ("LastLevelUpTime", current.Second))); //subtraction for getting the exact time after which the level up happens
+					System.DateTime lastLevelUp = current.Subtract (System.TimeSpan.FromSeconds (MyPrefs.GetInt ("LastLevelUpTime", current.Second))); //subtraction for getting the exact time after which the level up happens
 					string eventName = "TimeTakenForLevelUp";
 
 					Dictionary<string, object> customParamDict = new Dictionary<string, object>()
 					{
-						{ "LastLevelUp", currentlevel.ToString () },
+						{ "LastLevelUp", lastLevelUp.ToString () },
 						{ "CurrentLevelUp", current.ToString () },															
-						{ "TimeTaken",current.Subtract(currentlevel).ToString()}
+						{ "TimeTaken",current.Subtract(lastLevelUp).ToString()}
 
 					};
 
