@@ -203,10 +203,10 @@ public class PuzzleManager : MonoBehaviour
 		
 		if (index < markIndex) {
 			
-			profilePuzzleName.text=((NORMALROOM)(int)Enum.Parse(typeof(NORMALROOM),texNames[index])).EnumValue();
+			profilePuzzleName.text=((NORMALROOM)Enum.Parse(typeof(NORMALROOM),texNames[index])).EnumValue();
 		}
 		else{
-			profilePuzzleName.text=((SPECIALROOM)(int)Enum.Parse(typeof(SPECIALROOM),texNames[index])).EnumValue();
+			profilePuzzleName.text=((SPECIALROOM)Enum.Parse(typeof(SPECIALROOM),texNames[index])).EnumValue();
 		}
 		
 		Texture2D completeTex = (from t in ObjManager.BackGroundTex
@@ -266,10 +266,10 @@ public class PuzzleManager : MonoBehaviour
 		                         select t).ToArray()[0];
 		if (index < markIndex) {
 			
-			ProfileManager.RewardPuzzleName=((NORMALROOM)(int)Enum.Parse(typeof(NORMALROOM),texNames[index])).EnumValue();
+			ProfileManager.RewardPuzzleName=((NORMALROOM)Enum.Parse(typeof(NORMALROOM),texNames[index])).EnumValue();
 		}
 		else{
-			ProfileManager.RewardPuzzleName=((SPECIALROOM)(int)Enum.Parse(typeof(SPECIALROOM),texNames[index])).EnumValue();
+			ProfileManager.RewardPuzzleName=((SPECIALROOM)Enum.Parse(typeof(SPECIALROOM),texNames[index])).EnumValue();
 		}
 		for (int i = 0; i < ObjManager.RewardPuzzleTexArr.Length; i++) {
 			if (pieceIDs[index].idList[i] == 1)
@@ -497,10 +497,10 @@ public class PuzzleManager : MonoBehaviour
 		                         select t).ToArray()[0];
         
 		if (index < markIndex) {
-			selectedPuzzle.Title  = ((NORMALROOM)(int)Enum.Parse(typeof(NORMALROOM),texNames[index])).EnumValue();
+			selectedPuzzle.Title  = ((NORMALROOM)Enum.Parse(typeof(NORMALROOM),texNames[index])).EnumValue();
 		}
 		else{
-			selectedPuzzle.Title  = ((SPECIALROOM)(int)Enum.Parse(typeof(SPECIALROOM),texNames[index])).EnumValue();
+			selectedPuzzle.Title  = ((SPECIALROOM)Enum.Parse(typeof(SPECIALROOM),texNames[index])).EnumValue();
 		}
 
 		int pieceNum = 0;
