@@ -442,15 +442,15 @@ public class PuzzleManager : MonoBehaviour
 
 	public List<int> GetfilledPieces(string roomName)
 	{
-		List<int> unfilled = new List<int>();
+		List<int> filled = new List<int>();
 		int index = texNames.FindIndex (t => t == roomName);
 			int pieceNum = 0;
 			foreach (int pId in pieceIDs[index].idList) {
 				if (pId == 1)
-					unfilled.Add (pieceNum);
+					filled.Add (pieceNum);
 				pieceNum++;
 			}
-		return unfilled;
+		return filled;
 	}
 
 	public void PuzzleOnClick(UISprite image)
