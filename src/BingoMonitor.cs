@@ -19,7 +19,7 @@ public class BingoMonitor
 		get { return string.Join("\n", monitorstring.ToArray()); }
 	}
 
-	public void SetThreadHandler(string message)
+	public void AddLine(string message)
 	{
 		monitorstring.Add(DateTime.Now.ToString("HH:mm:ss") + " " + message);
 	}

@@ -103,7 +103,7 @@ public class GameLogic : MonoBehaviour {
 			{
 				if(!TordeRex.GameAPI.instance.IsInternetAvailable()  && !ObjManager.IsNoticeMenuEnable) {
 					FenlaDex.Defined.PLAYERISPLAYING=false;
-					BingoMonitor.bingomonitor.SetThreadHandler("NOT INTERNET AVAILABILITY ...............");
+					BingoMonitor.bingomonitor.AddLine("NOT INTERNET AVAILABILITY ...............");
 					MyDebug.Log ("Internet connection not found  .............");
 
 					ScreenHandler.instance.ActivateLoadingIndicator (false, null, null);
@@ -121,7 +121,7 @@ public class GameLogic : MonoBehaviour {
 					SceneLoader.instance.closeGame = false;
 					ObjManager.IsNoticeMenuEnable = true;
 					TordeRex.GameAPI.instance._firstTimeUserLoginHit =false;
-					BingoMonitor.bingomonitor.SetThreadHandler("POMELO REPORT AN INTERNET CONNETION ISSuE ...............");
+					BingoMonitor.bingomonitor.AddLine("POMELO REPORT AN INTERNET CONNETION ISSuE ...............");
 					FenlaDex.Defined.ERRORSEND = true;
 					FenlaDex.Defined.IsNetworkNotAvailable = true;
 				}

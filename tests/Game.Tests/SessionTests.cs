@@ -93,7 +93,7 @@ namespace Game.Tests
 				play.InLobby();
 				// what a failed parse and a socket error leave for the report (GameLogic.cs:113-127 sets the flag, but the
 				// socket error it waits for is never raised by the present code)
-				BingoMonitor.bingomonitor.SetThreadHandler("answer seen before the error");
+				BingoMonitor.bingomonitor.AddLine("answer seen before the error");
 				Defined.parserType = PARSERTYPE.GuestRequestAfterLogin;
 				Defined.ClientBugReport_Message = "Error initializing handshake";
 				Defined.ERRORSEND = true;
