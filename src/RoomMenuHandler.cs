@@ -167,14 +167,14 @@ public class RoomMenuHandler : MonoBehaviour
 
     public void SetRoomBackGround()
     {
-        UITexture uITexture = (ThemeRotator.instance.tex1.alpha <= 0f) ? ThemeRotator.instance.tex2 : ThemeRotator.instance.tex1;
-        UITexture uITexture2 = (uITexture != ThemeRotator.instance.tex2) ? ThemeRotator.instance.tex2 : ThemeRotator.instance.tex1;
-        uITexture.enabled = true;
-        uITexture.alpha = 1f;
-        uITexture2.alpha = 0f;
-        uITexture.mainTexture = (from t in ObjManager.BackGroundTex
-                                 where t.name == Defined.roomname
-                                 select t).ToArray<Texture2D>()[0];
+        UITexture shown = (ThemeRotator.instance.tex1.alpha <= 0f) ? ThemeRotator.instance.tex2 : ThemeRotator.instance.tex1;
+        UITexture hidden = (shown != ThemeRotator.instance.tex2) ? ThemeRotator.instance.tex2 : ThemeRotator.instance.tex1;
+        shown.enabled = true;
+        shown.alpha = 1f;
+        hidden.alpha = 0f;
+        shown.mainTexture = (from t in ObjManager.BackGroundTex
+                             where t.name == Defined.roomname
+                             select t).ToArray<Texture2D>()[0];
         base.StopCoroutine("SetRoomBG");
         base.StartCoroutine("SetRoomBG");
     }
