@@ -58,8 +58,8 @@ public class ObjTweener
 	{
 		TweenPosition tweenPosition = null;
 		TweenScale tweenScale = null;
-		global::UnityEngine.Vector3 localScale = _scaleArr[0];
-		global::UnityEngine.Vector3 localPosition = _posArr[0];
+		Vector3 localScale = _scaleArr[0];
+		Vector3 localPosition = _posArr[0];
 		switch (_tweenStyle)
 		{
 		case TweenStyle.Normal:
@@ -100,7 +100,7 @@ public class ObjTweener
 			_tweenObj[_length - 1].transform.localPosition = _posArr[0];
 			if (_revealFlag)
 			{
-				_posArr[0] = new global::UnityEngine.Vector3(2f * _posArr[2].x - _posArr[3].x, _posArr[2].y, _posArr[2].z);
+				_posArr[0] = new Vector3(2f * _posArr[2].x - _posArr[3].x, _posArr[2].y, _posArr[2].z);
 				_scaleArr[0] = _scaleArr[1];
 			}
 			tweenScale = TweenScale.Begin(_tweenObj[_length - 1], _duration, _scaleArr[0]);
@@ -108,8 +108,8 @@ public class ObjTweener
 			{
 				tweenScale.delay = 0.1f;
 			}
-			tweenScale.from = global::UnityEngine.Vector3.zero;
-			tweenScale = TweenScale.Begin(_tweenObj[_length - 2], _duration, global::UnityEngine.Vector3.zero);
+			tweenScale.from = Vector3.zero;
+			tweenScale = TweenScale.Begin(_tweenObj[_length - 2], _duration, Vector3.zero);
 			tweenScale.from = _scaleArr[_length - 2];
 			for (int j = 0; j < _length - 2; j++)
 			{
@@ -131,7 +131,7 @@ public class ObjTweener
 			for (int k = 0; k < _length; k++)
 			{
 				tweenPosition = TweenPosition.Begin(_tweenObj[k], _duration, _posArr[k]);
-				tweenPosition.from = _posArr[k] + global::UnityEngine.Vector3.up * _offset;
+				tweenPosition.from = _posArr[k] + Vector3.up * _offset;
 			}
 			break;
 		}
@@ -139,7 +139,7 @@ public class ObjTweener
 		{
 			for (int l = 0; l < _length; l++)
 			{
-				tweenPosition = TweenPosition.Begin(_tweenObj[l], _duration, _posArr[l] - global::UnityEngine.Vector3.up * _offset);
+				tweenPosition = TweenPosition.Begin(_tweenObj[l], _duration, _posArr[l] - Vector3.up * _offset);
 			}
 			break;
 		}
@@ -148,7 +148,7 @@ public class ObjTweener
 			for (int m = 0; m < _length; m++)
 			{
 				tweenScale = TweenScale.Begin(_tweenObj[m], _duration, _scaleArr[m]);
-				tweenScale.from = global::UnityEngine.Vector3.zero;
+				tweenScale.from = Vector3.zero;
 			}
 			break;
 		}
@@ -156,7 +156,7 @@ public class ObjTweener
 		{
 			for (int n = 0; n < _length; n++)
 			{
-				tweenScale = TweenScale.Begin(_tweenObj[n], _duration, global::UnityEngine.Vector3.zero);
+				tweenScale = TweenScale.Begin(_tweenObj[n], _duration, Vector3.zero);
 				tweenScale.from = _scaleArr[n];
 			}
 			break;
@@ -204,17 +204,17 @@ public class ObjTweener
 
 	public void UpdateArr()
 	{
-		global::UnityEngine.GameObject gameObject = null;
+		GameObject gameObject = null;
 		if (_direction == Dir.Forward)
 		{
 			gameObject = _tweenObj[_length - 1];
-			global::System.Array.Copy(_tweenObj, 0, _tweenObj, 1, _length - 1);
+			Array.Copy(_tweenObj, 0, _tweenObj, 1, _length - 1);
 			_tweenObj[0] = gameObject;
 		}
 		else if (_direction == Dir.Backward)
 		{
 			gameObject = _tweenObj[0];
-			global::System.Array.Copy(_tweenObj, 1, _tweenObj, 0, _length - 1);
+			Array.Copy(_tweenObj, 1, _tweenObj, 0, _length - 1);
 			_tweenObj[_length - 1] = gameObject;
 		}
 	}
@@ -222,14 +222,13 @@ public class ObjTweener
 	public void GetDimensions()
 	{
 		int num = 0;
-		tempPosArr = new global::UnityEngine.Vector3[_length];
-		tempScaleArr = new global::UnityEngine.Vector3[_length];
-		_posArr = new global::UnityEngine.Vector3[_length];
-		_scaleArr = new global::UnityEngine.Vector3[_length];
-		_colorArr = new global::UnityEngine.Color[_length];
+		tempPosArr = new Vector3[_length];
+		tempScaleArr = new Vector3[_length];
+		_posArr = new Vector3[_length];
+		_scaleArr = new Vector3[_length];
+		_colorArr = new Color[_length];
 		_depth = new int[_length];
-		global::UnityEngine.GameObject[] tweenObj = _tweenObj;
-		foreach (global::UnityEngine.GameObject gameObject in tweenObj)
+		foreach (GameObject gameObject in _tweenObj)
 		{
 			_posArr[num] = gameObject.transform.localPosition;
 			_scaleArr[num] = gameObject.transform.localScale;
@@ -241,10 +240,10 @@ public class ObjTweener
 		}
 		try
 		{
-			tempPosArr[1] = new global::UnityEngine.Vector3(2f * _posArr[2].x - _posArr[3].x, _posArr[2].y, _posArr[2].z);
+			tempPosArr[1] = new Vector3(2f * _posArr[2].x - _posArr[3].x, _posArr[2].y, _posArr[2].z);
 			tempScaleArr[1] = _scaleArr[2];
 		}
-		catch (global::System.Exception)
+		catch (Exception)
 		{
 		}
 	}
@@ -254,16 +253,16 @@ public class ObjTweener
 		switch (_orderBy)
 		{
 		case OrderBy.xPos:
-			_tweenObj = _tweenObj.OrderBy((global::UnityEngine.GameObject go) => go.transform.position.x).ToArray();
+			_tweenObj = _tweenObj.OrderBy((GameObject go) => go.transform.position.x).ToArray();
 			break;
 		case OrderBy.yPos:
-			_tweenObj = _tweenObj.OrderBy((global::UnityEngine.GameObject go) => go.transform.position.y).ToArray();
+			_tweenObj = _tweenObj.OrderBy((GameObject go) => go.transform.position.y).ToArray();
 			break;
 		case OrderBy.Name:
-			_tweenObj = _tweenObj.OrderBy((global::UnityEngine.GameObject go) => go.transform.name).ToArray();
+			_tweenObj = _tweenObj.OrderBy((GameObject go) => go.transform.name).ToArray();
 			break;
 		case OrderBy.Tag:
-			_tweenObj = _tweenObj.OrderBy((global::UnityEngine.GameObject go) => go.transform.tag).ToArray();
+			_tweenObj = _tweenObj.OrderBy((GameObject go) => go.transform.tag).ToArray();
 			break;
 		}
 	}
