@@ -166,13 +166,13 @@ public class ObjTweener
 			_revealFlag = true;
 			UpdateArr();
 			int num = 0;
-			for (int num2 = 0; num2 < _length; num2++)
+			for (int i = 0; i < _length; i++)
 			{
 				if (_direction == Dir.Forward)
 				{
-					if (num2 < _length - 1)
+					if (i < _length - 1)
 					{
-						num = num2 + 1;
+						num = i + 1;
 					}
 					else
 					{
@@ -181,19 +181,19 @@ public class ObjTweener
 				}
 				else if (_direction == Dir.Backward)
 				{
-					if (num2 > 0)
+					if (i > 0)
 					{
-						num = num2 - 1;
+						num = i - 1;
 					}
 					else
 					{
 						num = _length - 1;
 					}
 				}
-				tweenPosition = TweenPosition.Begin(_tweenObj[num2], _duration, tempPosArr[num]);
-				tweenPosition.from = tempPosArr[num2];
-				tweenScale = TweenScale.Begin(_tweenObj[num2], _duration, tempScaleArr[num]);
-				tweenScale.from = tempScaleArr[num2];
+				tweenPosition = TweenPosition.Begin(_tweenObj[i], _duration, tempPosArr[num]);
+				tweenPosition.from = tempPosArr[i];
+				tweenScale = TweenScale.Begin(_tweenObj[i], _duration, tempScaleArr[num]);
+				tweenScale.from = tempScaleArr[i];
 			}
 			break;
 		}
