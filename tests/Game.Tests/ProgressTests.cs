@@ -62,7 +62,7 @@ namespace Game.Tests
 				play.Click("GameLogic SetPowerPlay");
 				// daubs are counted by Messages.CellMarked on the dealt cards, which are not reached (Messages.cs:661)
 
-				MyPrefs.SetInt("UserTotalCardUsed", 10);   // the next login writes the server's total (BingoProfileParser_.cs:366)
+				MyPrefs.SetInt("UserTotalCardUsed", 10);   // the next login writes the server's total (BingoProfileParser.cs:367)
 				Defined.CURRENT_CARDS_COUNT = 1;
 				PlayerLoop.Guard(() => ScreenHandler.instance.SetScreen(UIScreen.CardSelection));   // a later round's buy-cards screen (stops at ObjManager.cs:2180)
 				play.Click("Camera BuyCardsOnClick");
