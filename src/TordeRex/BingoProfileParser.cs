@@ -454,10 +454,10 @@ namespace TordeRex
         {
             public List<InAppPurchases> inapplist = new List<InAppPurchases>();
 
-            public void AddInApp(InAppPurchases _inapextass)
+            public void AddInApp(InAppPurchases _inapp)
             {
-                if (!inapplist.Contains(_inapextass))
-                    inapplist.Add(_inapextass);
+                if (!inapplist.Contains(_inapp))
+                    inapplist.Add(_inapp);
             }
         }
 
@@ -527,10 +527,10 @@ namespace TordeRex
         {
             public List<InAppPurchases> inapplist = new List<InAppPurchases>();
 
-            public void AddInApp(InAppPurchases _inapextass)
+            public void AddInApp(InAppPurchases _inapp)
             {
-                if (!inapplist.Contains(_inapextass))
-                    inapplist.Add(_inapextass);
+                if (!inapplist.Contains(_inapp))
+                    inapplist.Add(_inapp);
             }
         }
 
