@@ -784,24 +784,24 @@ namespace TordeRex
 			HTTP.Request __askGiftFriendReq = new HTTP.Request ("post",
                                                                BingoAPI + "gift_requests.json",
                                                                __askAGiftForm);
-			__askGiftFriendReq.Send ((HTTP.Request boolean_ask_gift) => 
+			__askGiftFriendReq.Send ((HTTP.Request _askGift_request) => 
                 {
 				bool __ResponseResult = false;
-                if (boolean_ask_gift == null || boolean_ask_gift.response == null) {
+                if (_askGift_request == null || _askGift_request.response == null) {
 					MyDebug.LogError ("AskGiftFromFriend Response NULL");
 					return;
 				}
                 Converter.ConverterDecode (
-					boolean_ask_gift.response.Text, 
+					_askGift_request.response.Text, 
 					ref __ResponseResult);
 
 
                 if (__ResponseResult) {
-                    MyDebug.Log ("ASK GIFT FROM FRIEND : " + boolean_ask_gift.response.Text);
-                    LoadFile.instance.bingomonitoringstring.Add("ASK GIFT FROM FRIEND : " + boolean_ask_gift.response.Text);
+                    MyDebug.Log ("ASK GIFT FROM FRIEND : " + _askGift_request.response.Text);
+                    LoadFile.instance.bingomonitoringstring.Add("ASK GIFT FROM FRIEND : " + _askGift_request.response.Text);
                      
                     MyDebug.Log("target Id to LOCK GIFT ------------------------------>>> " + targetid);
-                    var tempJson = new JSONObject(boolean_ask_gift.response.Text);
+                    var tempJson = new JSONObject(_askGift_request.response.Text);
 
 					DynamicObjs.DisableAskTab (index);
 					var analyticsData = new Dictionary<string,object> ();
@@ -1055,16 +1055,16 @@ namespace TordeRex
 		{
 			if (GameAPI.instance.IsInternetAvailable ()) {
 				
-				var ip = string.Empty;
+				var id = string.Empty;
 				if (UserLogin.instance.IsCurrentUserIsGuest) {
-					ip = friendlogintoken;
+					id = friendlogintoken;
 				} else {
-					ip = friendlogintoken;
+					id = friendlogintoken;
 				}
 				WWWForm getFriendsProfile_form = new WWWForm ();
 				getFriendsProfile_form.AddField ("token", server_token);
 				HTTP.Request getFriendsProfile_Req = new HTTP.Request ("get",
-				                                                       BingoAPI + "users/" + ip + ".json",
+				                                                       BingoAPI + "users/" + id + ".json",
 				                                                       getFriendsProfile_form);
 				getFriendsProfile_Req.Send ((HTTP.Request _getFriendsProfile_request) => {
 					bool __ResponseResult = false;

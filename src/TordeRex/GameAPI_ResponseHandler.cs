@@ -108,9 +108,9 @@ namespace TordeRex
 
 			JSONObject jsonObject = new JSONObject(response.ToString () , false);
 			string str_result_signIn = jsonObject.GetField ("loginSuccess").ToString();
-			bool IsLoginSuccess_Facebook = bool.Parse (str_result_signIn);
+			bool IsLoginSuccess_Guest = bool.Parse (str_result_signIn);
 
-			if (IsLoginSuccess_Facebook)
+			if (IsLoginSuccess_Guest)
 			{
 				MyDebug.Log("Is Login Guest ............   ");
 				GameAPI.instance.IsThereConnectionAvailable =  true;
