@@ -1129,8 +1129,7 @@ namespace TordeRex
 			int _lastOverLeveldXp = LoadFile.instance.levels [LoadFile.instance.levels.Count - 1].Xps;
 			int _diffOverLeveldXp = _lastOverLeveldXp - _lastLevelXp + _lastOverLeveldXp;
 			int _levelDiff = (levelnumber - LoadFile.instance.levels.Count + 1);
-			int _level = _levelDiff * _diffOverLeveldXp;
-			return _level;
+			return _levelDiff * _diffOverLeveldXp;
 			
 		}
 		/// <summary>

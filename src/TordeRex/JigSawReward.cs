@@ -17,12 +17,12 @@ private const string _theme = "THEME";
 	{
         FenlaDex.BingoThemes nrtheme;
         if (index < 15) {
-            NORMALROOM eTheme = (NORMALROOM)(int)Enum.Parse(typeof(NORMALROOM), roomname);
+            NORMALROOM eTheme = (NORMALROOM)Enum.Parse(typeof(NORMALROOM), roomname);
             nrtheme = FenlaDex.Defined.getThemebyRoom(eTheme);
         }
         else
         {
-            SPECIALROOM eTheme = (SPECIALROOM)(int)Enum.Parse(typeof(SPECIALROOM), roomname);
+            SPECIALROOM eTheme = (SPECIALROOM)Enum.Parse(typeof(SPECIALROOM), roomname);
             nrtheme = FenlaDex.Defined.getThemebyRoom(eTheme);
         }
 
