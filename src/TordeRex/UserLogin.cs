@@ -106,7 +106,7 @@ public class UserLogin : MonoBehaviour {
 	{
 		try {
 				if (decorView != null) {
-					decorView.Call ("setSystemUiVisibility", 4102); // SYSTEM_UI_FLAG_FULLSCREEN=0x00000004 | SYSTEM_UI_FLAG_HIDE_NAVIGATION=0x00000002 | SYSTEM_UI_FLAG_IMMERSIVE_STICKY=0x00001000
+					decorView.Call ("setSystemUiVisibility", SYSTEM_UI_FLAG_FULLSCREEN | SYSTEM_UI_FLAG_HIDE_NAVIGATION | SYSTEM_UI_FLAG_IMMERSIVE_STICKY);
 				}
 		}
 		catch (Exception) {
